@@ -16,7 +16,7 @@ namespace CalvaTro
   /// from type load, but the arrays, buffers and result objects below stay null until Instance is
   /// first read and the constructor runs.
   /// </summary>
-  public sealed class DataGlobals
+  public sealed partial class DataGlobals
 	{
       public static int MIN_BASELINE_THRESHOLD = 7;
       public static int MIN_BASELINE_THRESHOLD_DBM = -129;
