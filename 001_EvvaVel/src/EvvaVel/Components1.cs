@@ -86,10 +86,109 @@ namespace EvvaVel
         emGetMaxPlottedPoints = 215,
         emWifiCard_ThreadStub_LoopCounter = 216,
         /// <summary>
-        /// The highest command number; a new command placed after it has to move this value as
-        /// well.
+        /// The highest of the first commands; the later ones count on from 218 so that no earlier
+        /// number moves.
         /// </summary>
-        emLast = 217
+        emLast = 217,
+        /// <summary>
+        /// EagleEnginePipe commands (IpcEagle), numbered on from emLast.
+        /// </summary>
+        emTemplate_1_XXXXXX = 218,
+        emTemplate_2_XXXXXX,
+        emTemplate_3_XXXXXX,
+        emTemplate_4_XXXXXX,
+        emTemplate_5_XXXXXX,
+        emTemplate_6_XXXXXX,
+        emTemplate_7_XXXXXX,
+        emRegisterHwndForEngineMessages,
+        emEnableDebugLogFile,
+        emInitA_WirelessZeroConfiguration,
+        emRestore_WirelessZeroConfiguration,
+        emCleanup80211,
+        emInitC_WaitForTransmitToBeginWorking_V2,
+        emRunIMMITestMode,
+        emRunPacCapTestMode,
+        emInitNonIMMI,
+        emRunWifiGaugeMode,
+        emRunMinimalInitMode,
+        emGetProgressPercent,
+        emGetTransmissionRate,
+        emGetTraverseChannel,
+        emGetAppState,
+        emSetAppState,
+        emGetSplashProgressBarPosition,
+        emGetMaxBytesPerSec_24x,
+        emGetMaxBytesPerSec_5x,
+        emGetTransmitCounter,
+        emCompareHashes,
+        emIsNewAdapterPingDataReady,
+        emIsNewChannelBlastDataReady,
+        emGetAdapterPingData,
+        emGetAdapterConnectionDropData,
+        emGetAdapterConnectionStatusData,
+        emGetAdapterConnectionChannelIdData,
+        emGetAdapterConnectionRssiData,
+        emGetChannelBlastData,
+        emGetPingAdapterCount,
+        emGetBlastChannelCount,
+        emSupports80211A,
+        emGetLastAirHornMode,
+        emGetTraverseMode_WhichSpeed,
+        emGetPulseMode_Duration,
+        emGetPulseMode_Interval,
+        emGetCountLocalIPAddress_80211,
+        emGetCountGatewayIPAddress_80211,
+        emGetWhichChannel_80211,
+        emSetBlastChannelCount,
+        emSetNewAdapterPingDataReady,
+        emSetNewChannelBlastDataReady,
+        emSetPacketSizePerIteration,
+        emSetLoopsPerIteration,
+        emSetMaxPingDelayMsec,
+        emSet_MAX_EAGLE24x_CHANNELS,
+        emSet_MAX_EAGLE5x_CHANNELS,
+        emSetIsAppClosing,
+        emSetIsIMMIApplication,
+        emSetWhichChannel_80211,
+        emPauseEagleEngineDAQ,
+        emRunSingle24xMode,
+        emRunSingle5xMode,
+        emRunTraverse24xMode,
+        emRunTraverse5xMode,
+        emRunDataAcquisition24xMode,
+        emRunDataAcquisition5xMode,
+        emRunDataAcquisitionSimulatorMode_24x,
+        emRunDataAcquisitionSimulatorMode_5x,
+        emRunWifiCopperMode,
+        emRunTestOnlyMode,
+        emSplashShouldTerminate,
+        emChangeChannel,
+        emChangePacketRate,
+        emChangePacketSize,
+        emGetLocalIPAddress_80211,
+        emGetGatewayIPAddress_80211,
+        emGetSplashProgressText,
+        emSetLocalIPAddress_80211,
+        emSetGatewayIPAddress_80211,
+        emSetConnectionName,
+        emRunPulse24xMode,
+        emRunPulse5xMode,
+        /// <summary>
+        /// IWEnginePipe commands (003 IpcWREngine), numbered on after the EagleEnginePipe ones.
+        /// </summary>
+        emSetBandToScan,
+        emSetSensitivity,
+        emSetBaselineFiltering,
+        emGetScanBaselineValue,
+        emSetBucketAveraging,
+        emSetBucketSmoothing,
+        emSetSubscanSize,
+        emSetScanFullSpectrum,
+        emSetScanRoiSpectrum,
+        emSetScanMonitoredFrequencies,
+        emSetScanBands,
+        emSendDataWMCopyData,
+        emEnablePreamp
     }
 
     public enum SleuthEngineControlIDs
@@ -207,6 +306,19 @@ namespace EvvaVel
 
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I8)]
         public long iRoiSpectrum_StopFrequencyHz;
+
+        /// <summary>
+        /// The band fields (emSetBandToScan) follow the first 116 bytes, so every earlier field
+        /// keeps its offset and the record is 136 bytes.
+        /// </summary>
+        [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I8)]
+        public long i64StartFreq;
+
+        [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I8)]
+        public long i64EndFreq;
+
+        [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
+        public int iBandIndex;
     }
 
     /// <summary>
@@ -376,7 +488,8 @@ namespace CalvaTro
         WifiGauge,
         WifiProfiler,
         WifiScope,
-        Unknown
+        Unknown,
+        Scout
     };
 
     public enum RadioMode
@@ -488,7 +601,8 @@ namespace CalvaTro
         VeraLink,
         AirHORNCtrlDriver,
         PAWS4400,
-        Unknown
+        Unknown,
+        Scout
     }
 
     public enum EagleDisplayMode
@@ -504,6 +618,11 @@ namespace CalvaTro
     };
 
     public delegate void Delegate_FormClosed(object sender, FormClosedEventArgs e);
+
+    // Event data of the engine callbacks deltype03 to deltype06.
+    public class MyEventArgs : EventArgs { }
+    public class MyEventArgsBssidInfos : EventArgs { }
+    public class MyEventArgsIntArray : EventArgs { }
 
     public delegate void deltype03(object sender, MyEventArgs e);
     public delegate void deltype04(object sender, MyEventArgsBssidInfos e);

@@ -10,12 +10,11 @@ namespace EagleBRAVATIX {
 		private bool m_bAbort;
 
 		/// <summary>
-		/// The parameter array is cast but never used, so a caller passing anything other than an
-		/// object array fails here.
+		/// The parameters are not used; an argument that is not an object array gives null.
 		/// </summary>
 		public ThreadProcWrapper_PollForMessages(object lParams) {
 			object[] arrParams;
-			arrParams = (object[])lParams;
+			arrParams = lParams as object[];
 			m_bAbort = false;
 		}
 

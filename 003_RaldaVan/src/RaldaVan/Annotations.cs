@@ -471,9 +471,9 @@ namespace RaldaVan
                 double dYPos = m_pesgo.PeGrid.Configure.ManualMinY + 5; //get us off the -200 axis
                 float fMinVal = 9999;
                 int m = 0;
-                // Trace 0 is scanned over FullPointsPerScan points to find its lowest value. This
+                // Trace 0 is scanned over PointsPerScan points to find its lowest value. This
                 // assumes the chart holds at least that many points.
-                for (j = 0; j < DataGlobals.FullPointsPerScan; j++)
+                for (j = 0; j < DataGlobals.PointsPerScan; j++)
                 {
                     //                           trace #
                     if (m_pesgo.PeData.Y[0, j] < fMinVal)

@@ -314,7 +314,7 @@ namespace RaldaVan
             #region Any settings specific to the 2135 derived class
             // X spans the spectrum trace's start to end frequency. The data refresh reads
             // ManualMinX and ManualMaxX to place points, so this must run before UpdateData_Zero.
-            this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.SpectrumTrace_StartFrequency, CalvaTro.DataGlobals.SpectrumTrace_EndFrequency);
+            this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.PerceivedStartFrequency, CalvaTro.DataGlobals.PerceivedEndFrequency);
             this.PeGrid.Configure.ManualZAxisLine = 1;
 
             // A 64-step colour scale, from blue at index 0 through green near 32 to red at 63,

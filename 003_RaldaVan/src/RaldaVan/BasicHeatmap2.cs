@@ -275,7 +275,7 @@ namespace RaldaVan
 
         private void CreateChart_I() {
             // Dynamic State Variables
-            pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.SpectrumTrace_StartFrequency, CalvaTro.DataGlobals.SpectrumTrace_EndFrequency);
+            pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.PerceivedStartFrequency, CalvaTro.DataGlobals.PerceivedEndFrequency);
 
             // For labels and colors
             if (m_oListSubsetLabels.Count >= PeData.Subsets) {

@@ -61,7 +61,7 @@ namespace RaldaVan
                         // noise).
                         float nValue = (float)(50 + (Math.Sin(this.m_nSinCounter * 0.075) * 30) + Rand_Num.NextDouble() * 15);
 
-                       this.PeData.Y[s, p + 1] = nValue;
+                       this.PeData.Y[s, p] = nValue;
                     }
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using CalvaTro;
 
 namespace RaldaVan
 {
@@ -384,8 +385,8 @@ namespace RaldaVan
                {
                   pecommon.SetXScalingMode(
                      Pridetix.ProEssentials.Enums.ManualScaleControl.MinMax,
-                     CalvaTro.DataGlobals.SpectrumTrace_StartFrequency,
-                     CalvaTro.DataGlobals.SpectrumTrace_EndFrequency
+                     CalvaTro.DataGlobals.PerceivedStartFrequency,
+                     CalvaTro.DataGlobals.PerceivedEndFrequency
                      );
                   break;
                }
@@ -393,8 +394,8 @@ namespace RaldaVan
                {
                   pecommon.SetXScalingMode(
                      Pridetix.ProEssentials.Enums.ManualScaleControl.MinMax,
-                     CalvaTro.DataGlobals.SpectrumTrace_RoiStartFrequency,
-                     CalvaTro.DataGlobals.SpectrumTrace_RoiEndFrequency
+                     CalvaTro.DataGlobals.PerceivedRoiStartFrequency,
+                     CalvaTro.DataGlobals.PerceivedRoiEndFrequency
                      );
                   break;
                }

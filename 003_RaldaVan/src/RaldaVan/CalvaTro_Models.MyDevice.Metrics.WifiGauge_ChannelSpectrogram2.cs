@@ -32,7 +32,7 @@ namespace RaldaVan
 			CreateChart ();
 		}
 
-		public virtual void Recreate (CalvaTro.InitialProperties props)
+		public virtual void Recreate (InitialProperties props)
 		{
 			if (props.PropChartingMode != CalvaTro.ChartingMode.Unknown)
 				this.ThisChartingMode = props.PropChartingMode;

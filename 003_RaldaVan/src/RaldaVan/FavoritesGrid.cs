@@ -107,7 +107,7 @@ namespace RaldaVan
                 for (int i = 0; i < 20; i++)
                 {
                     long lFrequency = (long)aFavorites[i].Frequency;
-                    if ((lFrequency >= CalvaTro.DataGlobals.PAWS4400_MIN_FREQ) && (lFrequency < CalvaTro.DataGlobals.PAWS4400_MAX_FREQ))
+                    if ((lFrequency >= CalvaTro.DataGlobals.PerceivedMinFreq) && (lFrequency < CalvaTro.DataGlobals.PerceivedMaxFreq))
                     {
                         GLItem item = new GLItem();
                         item.SubItems.Clear();
@@ -119,7 +119,7 @@ namespace RaldaVan
                                 // 0: Descr
                                 case 0:
                                     sitem.Checked = true;
-                                    sitem.Text = "Friendly Name"; //string
+                                    sitem.Text = aFavorites[i].FriendlyName;
                                     break;
 
                                 // 1: Frequencies

@@ -230,7 +230,7 @@ namespace RaldaVan
                                 // actually written.
                                 if ((j >= 0) && (j < m_pesgo.PeData.Subsets) && (i >= 0) && (i < m_pesgo.PeData.Points)) // prevent inrange exceptions
                                 {
-                                    MyXData[iElem] = (float)CalvaTro.Helpers.BinToHz_I(i, m_pesgo.PeData.Points, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);
+                                    MyXData[iElem] = (float)CalvaTro.Helpers.BinToHz_I(i, m_pesgo.PeData.Points, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);
                                     // Rows are numbered from 1, so subset 0 is left out of the
                                     // plotted range.
                                     MyZData[iElem] = (float)(j + 1); // +1, since j may be 0, but subset 0 will not be displayed, but also handled as an Annotation.. ok
@@ -268,7 +268,7 @@ namespace RaldaVan
                             // their unscaled values.
                             afScanRow_mod = (float[])afScanRow_tmp.Clone();
                             #region scale for better viewing
-                            ScaleYDataF(ref afScanRow_mod, CalvaTro.DataGlobals.FullPointsPerScan);
+                            ScaleYDataF(ref afScanRow_mod, CalvaTro.DataGlobals.PointsPerScan);
 
                             #endregion scale for better viewing
 
@@ -277,7 +277,7 @@ namespace RaldaVan
                             // Each column is the maximum of iSuggestedCols adjacent bins. The loop
                             // bound drops a trailing partial group. Example: 512 bins in groups of
                             // 8 give 64 columns.
-                            for (int i = 0; i < CalvaTro.DataGlobals.FullPointsPerScan - (iSuggestedCols - 1); i += iSuggestedCols)
+                            for (int i = 0; i < CalvaTro.DataGlobals.PointsPerScan - (iSuggestedCols - 1); i += iSuggestedCols)
                             {
 
                                 if ((j >= 0) && (j < m_pesgo.PeData.Subsets))
@@ -351,18 +351,18 @@ namespace RaldaVan
                 case CalvaTro.SpectrumType.Heatmap_Realtime:
                 case CalvaTro.SpectrumType.Heatmap_History:
                     // reset scaling to full specturm
-                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.SpectrumTrace_StartFrequency, CalvaTro.DataGlobals.SpectrumTrace_EndFrequency);
+                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.PerceivedStartFrequency, CalvaTro.DataGlobals.PerceivedEndFrequency);
                     break;
 
                 case SpectrumType.RoiSpectrum:
                     // reset scaling to small window
-                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.SpectrumTrace_RoiStartFrequency, CalvaTro.DataGlobals.SpectrumTrace_RoiEndFrequency);
+                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, CalvaTro.DataGlobals.PerceivedRoiStartFrequency, CalvaTro.DataGlobals.PerceivedRoiEndFrequency);
                     break;
             }
             // Example: a start frequency of 88,000,000 Hz is shown as "Start: 88 MHz". The "||"
             // places the stop text at the other end of the same title line.
-            string strStart = "Start: " + String.Format("{0:#.#} MHz", CalvaTro.DataGlobals.SpectrumTrace_StartFrequency / 1000000.0);
-            string strStop = "Stop: " + String.Format("{0:#.#} MHz", CalvaTro.DataGlobals.SpectrumTrace_EndFrequency / 1000000.0);
+            string strStart = "Start: " + String.Format("{0:#.#} MHz", CalvaTro.DataGlobals.PerceivedStartFrequency / 1000000.0);
+            string strStop = "Stop: " + String.Format("{0:#.#} MHz", CalvaTro.DataGlobals.PerceivedEndFrequency / 1000000.0);
             m_pesgo.PeString.MultiBottomTitles[0] = strStart + "||" + strStop;
             m_pesgo.PeString.MultiBottomTitles[1] = " ";
 

@@ -1,4 +1,5 @@
 using System;
+using CalvaTro;
 using System.Collections.Generic;
 
 namespace RaldaVan
@@ -156,7 +157,7 @@ namespace RaldaVan
          this.ThisChart = this;
          // The point count always comes from the global full scan length, whatever NDataPoints was
          // before.
-         this.NDataPoints = CalvaTro.DataGlobals.FullPointsPerScan;
+         this.NDataPoints = CalvaTro.DataGlobals.PointsPerScan;
          base.CreateChart(eSpectrumType);
          switch (eSpectrumType)
          {
@@ -164,8 +165,8 @@ namespace RaldaVan
                {
                   pecommon.SetXScalingMode(
                      Pridetix.ProEssentials.Enums.ManualScaleControl.MinMax,
-                     CalvaTro.DataGlobals.SpectrumTrace_StartFrequency,
-                     CalvaTro.DataGlobals.SpectrumTrace_EndFrequency
+                     CalvaTro.DataGlobals.PerceivedStartFrequency,
+                     CalvaTro.DataGlobals.PerceivedEndFrequency
                      );
                   break;
                }
@@ -173,8 +174,8 @@ namespace RaldaVan
                {
                   pecommon.SetXScalingMode(
                      Pridetix.ProEssentials.Enums.ManualScaleControl.MinMax,
-                     CalvaTro.DataGlobals.SpectrumTrace_RoiStartFrequency, 
-                     CalvaTro.DataGlobals.SpectrumTrace_RoiEndFrequency
+                     CalvaTro.DataGlobals.PerceivedRoiStartFrequency, 
+                     CalvaTro.DataGlobals.PerceivedRoiEndFrequency
                      );
                   break;
                }
@@ -229,14 +230,14 @@ namespace RaldaVan
                {
                   // The format "#.#" gives one decimal at most and drops a leading zero. Example:
                   // 433920000 Hz shows "433.9 MHz", and 500000 Hz shows ".5 MHz".
-                  strStart = "Start: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.SpectrumTrace_StartFrequency / 1e6);
-                  strEnd = "Stop: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.SpectrumTrace_EndFrequency / 1e6);
+                  strStart = "Start: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.PerceivedStartFrequency / 1e6);
+                  strEnd = "Stop: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.PerceivedEndFrequency / 1e6);
                   break;
                }
             case SpectrumType.RoiSpectrum:
                {
-                  strStart = "Start: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.SpectrumTrace_RoiStartFrequency / 1e6);
-                  strEnd = "Stop: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.SpectrumTrace_RoiEndFrequency / 1e6);
+                  strStart = "Start: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.PerceivedRoiStartFrequency / 1e6);
+                  strEnd = "Stop: " + string.Format("{0:#.#} MHz", CalvaTro.DataGlobals.PerceivedRoiEndFrequency / 1e6);
                   break;
                }
          }

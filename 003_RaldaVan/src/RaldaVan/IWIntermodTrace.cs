@@ -348,7 +348,7 @@ namespace RaldaVan
 				/// <summary>
 				/// Returns false if the chart is disposed, if the spectrum type is neither
 				/// WhiteSpectrum nor IntermodTransmitters, or if any step throws. The scan arrays
-				/// must hold at least FullPointsPerScan - 1 entries. The order is hotspots, trace
+				/// must hold at least PointsPerScan - 1 entries. The order is hotspots, trace
 				/// data, transmitter pairs from slot 700, threshold, legend, then lockout regions.
 				/// Each transmitter uses two slots, so n transmitters occupy 700 to 699 + 2n.
 				/// </summary>
@@ -386,14 +386,14 @@ namespace RaldaVan
 						}
 
 						//draw the spectrum for trace 1
-						float[] aFreqs = new float[DataGlobals.FullPointsPerScan];
-						float[] aSigs = new float[DataGlobals.FullPointsPerScan];
+						float[] aFreqs = new float[DataGlobals.PointsPerScan];
+						float[] aSigs = new float[DataGlobals.PointsPerScan];
 						m_pesgo.PeColor.SubsetColors[0] = Color.FromArgb(23, 255, 12);
 
-						// Only the first FullPointsPerScan - 1 points are copied, and the same
+						// Only the first PointsPerScan - 1 points are copied, and the same
 						// count is passed to PEvset. The last array element stays 0 and is not
 						// sent.
-						for (i = 0; i < DataGlobals.FullPointsPerScan - 1; i++)
+						for (i = 0; i < DataGlobals.PointsPerScan - 1; i++)
 						{
 							aFreqs[i] = (float)ai64ScannedFrequencies[i];
 							aSigs[i] = (float)aiSignalStrengths_dBm[i];
@@ -402,8 +402,8 @@ namespace RaldaVan
 						// The raw PEvset call uses the single-precision data property IDs declared
 						// at the top of the class, which is why the frequencies are cast to float.
 						// Reinitialize must follow so the chart picks up the new data.
-						Pridetix.ProEssentials.Api.PEvset(m_pesgo.PeSpecial.HObject, PEVSET_XDATA_SINGLE, aFreqs, DataGlobals.FullPointsPerScan - 1);
-						Pridetix.ProEssentials.Api.PEvset(m_pesgo.PeSpecial.HObject, PEVSET_YDATA_SINGLE, aSigs, DataGlobals.FullPointsPerScan - 1);
+						Pridetix.ProEssentials.Api.PEvset(m_pesgo.PeSpecial.HObject, PEVSET_XDATA_SINGLE, aFreqs, DataGlobals.PointsPerScan - 1);
+						Pridetix.ProEssentials.Api.PEvset(m_pesgo.PeSpecial.HObject, PEVSET_YDATA_SINGLE, aSigs, DataGlobals.PointsPerScan - 1);
 						m_pesgo.PeFunction.Reinitialize();
 
 						//draw all of the transmitters as vertical lines
@@ -691,14 +691,14 @@ namespace RaldaVan
         public override void CreateChart(SpectrumType eSpectrumType)
         {
             ThisChart = this;
-            NDataPoints = DataGlobals.FullPointsPerScan;
+            NDataPoints = DataGlobals.PointsPerScan;
             base.CreateChart(eSpectrumType);
             UpdateChart_HidePreviousAnnotations();  //may not need this here, just adding it again to be safe
 
-            pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);  //so that we can change the X coordinates
+            pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);  //so that we can change the X coordinates
             // The cast applies to the difference before dividing, so the offset is a whole number
             // of Hz.
-            m_iTraceOffset = (Int64)(DataGlobals.SpectrumTrace_EndFrequency - DataGlobals.SpectrumTrace_StartFrequency) / 400;
+            m_iTraceOffset = (Int64)(DataGlobals.PerceivedEndFrequency - DataGlobals.PerceivedStartFrequency) / 400;
             pecommon.SetYScalingMode(ManualScaleControl.MinMax, -130, -30);
             UpdateChart_DrawStrictnessLabels(false);
             FastRedrawEx();
@@ -729,8 +729,8 @@ namespace RaldaVan
             String strLabelLeftTitle = "";
             String strLabelRightTitle = "";
 
-            strLabelLeftTitle = "Start: " + string.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_StartFrequency / 1000000);
-            strLabelRightTitle = "Stop: " + string.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_EndFrequency / 1000000);
+            strLabelLeftTitle = "Start: " + string.Format("{0:#.#} MHz", DataGlobals.PerceivedStartFrequency / 1000000);
+            strLabelRightTitle = "Stop: " + string.Format("{0:#.#} MHz", DataGlobals.PerceivedEndFrequency / 1000000);
             // "||" splits the bottom title into left and right parts, giving start on the left and
             // stop on the right.
             m_pesgo.PeString.MultiBottomTitles[0] = strLabelLeftTitle + "||" + strLabelRightTitle;

@@ -726,16 +726,16 @@ namespace RaldaVan
             switch (eSpectrumType)
             {
                 case SpectrumType.FullSpectrum:
-                    this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);
+                    this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);
                     break;
 
                 case SpectrumType.RoiSpectrum:
-                    this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.SpectrumTrace_RoiStartFrequency, DataGlobals.SpectrumTrace_RoiEndFrequency);
+                    this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.PerceivedRoiStartFrequency, DataGlobals.PerceivedRoiEndFrequency);
                     break;
 
                 case SpectrumType.WhiteSpectrum:
                 case SpectrumType.IntermodTransmitters:
-                    this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);
+                    this.pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);
                     break;
 
                 case SpectrumType.FavoriteFrequencies:
@@ -850,13 +850,13 @@ namespace RaldaVan
 				case SpectrumType.IntermodTransmitters:
 					// The "{0:#.#}" format shows one decimal in MHz and prints nothing before the
 					// point for values under 1 MHz; 98,500,000 Hz gives "98.5 MHz".
-					sStartXTitle = "Start: " + String.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_StartFrequency / 1000000.0);
-					sEndXTitle = "Stop: " + String.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_EndFrequency / 1000000.0);
+					sStartXTitle = "Start: " + String.Format("{0:#.#} MHz", DataGlobals.PerceivedStartFrequency / 1000000.0);
+					sEndXTitle = "Stop: " + String.Format("{0:#.#} MHz", DataGlobals.PerceivedEndFrequency / 1000000.0);
 					break;
 
 				case SpectrumType.RoiSpectrum:
-					sStartXTitle = "Start: " + String.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_RoiStartFrequency / 1000000.0);
-					sEndXTitle = "Stop: " + String.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_RoiEndFrequency / 1000000.0);
+					sStartXTitle = "Start: " + String.Format("{0:#.#} MHz", DataGlobals.PerceivedRoiStartFrequency / 1000000.0);
+					sEndXTitle = "Stop: " + String.Format("{0:#.#} MHz", DataGlobals.PerceivedRoiEndFrequency / 1000000.0);
 					break;
 			}
 			// "||" puts the start text at the left and the stop text at the right of the bottom

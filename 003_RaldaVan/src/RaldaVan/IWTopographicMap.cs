@@ -122,7 +122,7 @@ namespace RaldaVan
                     int targ = iCount + (r * this.CountTargetCols);
                     // X holds the bin's frequency across the current start and stop range, so
                     // every row repeats the same frequency axis.
-                    MyXData[targ] = (float)Helpers.BinToHz_I(c, m_pesgo.PeData.Points, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);
+                    MyXData[targ] = (float)Helpers.BinToHz_I(c, m_pesgo.PeData.Points, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);
                     // Rows are numbered from 1, so row 0 plots at Y = 1.
                     MyZData[targ] = (float)(r + 1);
                     iCount++;
@@ -318,11 +318,11 @@ namespace RaldaVan
                 case SpectrumType.Heatmap_History:
                     // Heatmap views share the full-band axis range, and only ROI narrows X to the
                     // region limits.
-                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);
+                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);
                     break;
 
                 case SpectrumType.RoiSpectrum:
-                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.SpectrumTrace_RoiStartFrequency, DataGlobals.SpectrumTrace_RoiEndFrequency);
+                    pecommon.SetXScalingMode(ManualScaleControl.MinMax, DataGlobals.PerceivedRoiStartFrequency, DataGlobals.PerceivedRoiEndFrequency);
                     break;
             }
 
@@ -331,8 +331,8 @@ namespace RaldaVan
             //-----------------------------
 
             // Title labels as multiple labels		
-            string labelstart = "Start: " + String.Format("{0:#.#} MHz", (DataGlobals.SpectrumTrace_StartFrequency / 1.0e6));
-            string labelstop = "Stop: " + String.Format("{0:#.#} MHz", (DataGlobals.SpectrumTrace_EndFrequency / 1.0e6));
+            string labelstart = "Start: " + String.Format("{0:#.#} MHz", (DataGlobals.PerceivedStartFrequency / 1.0e6));
+            string labelstop = "Stop: " + String.Format("{0:#.#} MHz", (DataGlobals.PerceivedEndFrequency / 1.0e6));
 
             // "||" splits the bottom title into start and stop parts drawn as separate labels.
             m_pesgo.PeString.MultiBottomTitles[0] = labelstart + "||" + labelstop;
@@ -382,7 +382,7 @@ namespace RaldaVan
                     {
                         if ((iRow >= 0 && iRow < m_pesgo.PeData.Subsets) && (iCol >= 0 && iCol < m_pesgo.PeData.Points))
                         {
-                            MyXData[iCountTotalIndex] = (float)Helpers.BinToHz_I(iCol, m_pesgo.PeData.Points, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);
+                            MyXData[iCountTotalIndex] = (float)Helpers.BinToHz_I(iCol, m_pesgo.PeData.Points, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);
                             MyZData[iCountTotalIndex] = (float)(iRow + 1);
                             MyYData[iCountTotalIndex] = 0.0f;
                             iCountTotalIndex++;

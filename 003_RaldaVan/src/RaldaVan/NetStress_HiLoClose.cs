@@ -215,7 +215,7 @@ namespace RaldaVan
                     return false;
 
                 // If we are tracking only the TCP and UDP major packet sizes
-                if (3 == this.PeData.Subsets)
+                if (3 == this.PeData.Points)
                 {
                     // Update the data values
                     for (int i = 0; i < this.PeData.Subsets; i++)
@@ -252,7 +252,7 @@ namespace RaldaVan
                     // The Y range is 0 to twice the largest high, giving headroom above the
                     // tallest bar. A top high of 40 gives 0..80.
                     this.PeGrid.Configure.ManualMaxY = fMaxYValue_Local + fMaxYValue_Local;
-                } // if (3 == this.PeData.Subsets)
+                } // if (3 == this.PeData.Points)
 
                 // Else, we are tracking all detected packet sizes
                 else

@@ -29,7 +29,7 @@ namespace RaldaVan
             // Three subsets to match the three colours below; each subset index used in
             // SubsetColors must be below this count.
             BRAVATIX_NSubsets = 3;  //example
-            BRAVATIX_NDataPoints = DataGlobals.FullPointsPerScan;
+            BRAVATIX_NDataPoints = DataGlobals.PointsPerScan;
 
 
             //CUSTOM COLORS -- BEGIN  ADD ADDITONAL LINES AS NECESSARY -------------------^

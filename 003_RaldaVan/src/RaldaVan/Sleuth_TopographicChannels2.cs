@@ -26,7 +26,7 @@ namespace RaldaVan
             PeString.SubTitle = BRAVATIX_ChartSubtitle = "";
             BRAVATIX_XAxisLabel = "Channel";
             BRAVATIX_YAxisLabel = "Signal Strength (dBm)";
-            BRAVATIX_NDataPoints = DataGlobals.FullPointsPerScan;
+            BRAVATIX_NDataPoints = DataGlobals.PointsPerScan;
 
             CreateChart();
         }
@@ -75,7 +75,7 @@ namespace RaldaVan
 
                 Array.Clear(pfAmplitudeSummations, 0, DataGlobals.MAX_SUPPORTED_WIFI_CHANNELS);
                 Array.Clear(iaTempChans, 0, DataGlobals.MAX_SUPPORTED_WIFI_CHANNELS);
-                for (int i = 0; i < DataGlobals.FullPointsPerScan; i++)
+                for (int i = 0; i < DataGlobals.PointsPerScan; i++)
                 {
                     // Cleared for each bin so channel flags from the previous bin are not counted
                     // again.

@@ -25,7 +25,7 @@ namespace RaldaVan
         {
             PeString.MainTitle = BRAVATIX_ChartTitle = "Topographic Spectrum View";  //<-- change wording (example)
             PeString.SubTitle = BRAVATIX_ChartSubtitle = ""; //ditto  
-            BRAVATIX_NDataPoints = DataGlobals.FullPointsPerScan;
+            BRAVATIX_NDataPoints = DataGlobals.PointsPerScan;
 
             CreateChart();
         }

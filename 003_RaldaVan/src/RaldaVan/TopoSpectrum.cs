@@ -37,8 +37,8 @@ namespace RaldaVan
             string strF2 = "";
             // The frequencies are held in Hz and shown in MHz; for example, 2412000000 Hz is shown
             // as "Start: 2412 MHz".
-            strF1 = "Start: " + string.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_StartFrequency / 1000000.0);
-            strF2 = "Stop: " + string.Format("{0:#.#} MHz", DataGlobals.SpectrumTrace_EndFrequency / 1000000.0);
+            strF1 = "Start: " + string.Format("{0:#.#} MHz", DataGlobals.PerceivedStartFrequency / 1000000.0);
+            strF2 = "Stop: " + string.Format("{0:#.#} MHz", DataGlobals.PerceivedEndFrequency / 1000000.0);
             PeString.MultiBottomTitles[0] = strF1 + "||" + strF2;
             // The second bottom title is a single space, which keeps it from being empty.
             PeString.MultiBottomTitles[1] = " ";
@@ -64,7 +64,7 @@ namespace RaldaVan
                     int j = i + r * CountTargetCols;
                     // PeData.Points is passed along as the bin count, so UpdateData must set it
                     // before this runs.
-                    MyXData[j] = (float)Helpers.BinToHz_I(c, PeData.Points, DataGlobals.SpectrumTrace_StartFrequency, DataGlobals.SpectrumTrace_EndFrequency);                    
+                    MyXData[j] = (float)Helpers.BinToHz_I(c, PeData.Points, DataGlobals.PerceivedStartFrequency, DataGlobals.PerceivedEndFrequency);                    
                     MyZData[j] = r+1;
                     i++;
                 }

@@ -92,17 +92,17 @@ namespace RaldaVan
                 int iNZeroBasedOffsetFromEdge = 2;
                 float[] fRowData = new float[MAX_FREQUENCIES];
                 // PeData.Points includes the spare block, so i runs one past the last channel. The
-                // range check below skips that extra index.
+                // range check below skips that extra index before its results are read.
                 for (int i = 0; i < PeData.Points / POINTS_PER_CHANNEL; i++)
                 {
-                    float fDataValue = DataGlobals.GaugePingResults_Charts.Current_Percent(i);
-                    // A channel with connection status 0 shows as zero, whatever its percent.
-                    if (DataGlobals.GaugePingResults_Charts.Current_ConnectionStatuses(i) == 0)
-                        fDataValue = 0;
-
                     int iHostInUseCounter = i + 1;
                     if (iHostInUseCounter >= 1 && iHostInUseCounter <= NCHANNELS)
                     {
+                        float fDataValue = DataGlobals.GaugePingResults_Charts.Current_Percent(i);
+                        // A channel with connection status 0 shows as zero, whatever its percent.
+                        if (DataGlobals.GaugePingResults_Charts.Current_ConnectionStatuses(i) == 0)
+                            fDataValue = 0;
+
                         for (int j = 0; j < POINTS_PER_CHANNEL; j++)
                         {
                             fRowData[(iHostInUseCounter - 1) * POINTS_PER_CHANNEL + j] = fDataValue;

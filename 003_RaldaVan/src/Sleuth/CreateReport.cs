@@ -29,7 +29,7 @@ namespace Sleuth
 			m_PdfDocument.Info.Subject = "";
 			m_PdfDocument.Info.Keywords = "";
 
-			m_fontDefault = new PdfSharp.Drawing.XFont("Verdana", 12, XFontStyle.Regular);
+			m_fontDefault = new PdfSharp.Drawing.XFont("Verdana", 12, XFontStyleEx.Regular);
 
 			ArrayList alist = new ArrayList();
 			alist.Clear();
@@ -64,7 +64,7 @@ namespace Sleuth
 			int y = 10;
 			int height = 15;
 			PdfSharp.Drawing.XGraphics gfx = XGraphics.FromPdfPage(page);
-			PdfSharp.Drawing.XFont fontMini = new XFont("Courier New", 12, XFontStyle.Regular);
+			PdfSharp.Drawing.XFont fontMini = new XFont("Courier New", 12, XFontStyleEx.Regular);
 
 			this.DrawTitle(document, page, gfx, strTitle);
 

@@ -21,9 +21,9 @@ namespace My.Aspects
         private string methodName;
         private readonly string assembly;
         /// <summary>
-        /// Indent shared by every traced method. Each entry adds 4 spaces and each exit or
-        /// exception removes 4, so nested calls read as a tree. For example, a call two levels deep
-        /// logs with 8 spaces.
+        /// Indent shared by every traced method. Each entry adds 4 spaces and each exit (which also
+        /// follows an exception) removes 4, so nested calls read as a tree. For example, a call two
+        /// levels deep logs with 8 spaces.
         /// </summary>
         private static int m_iIndentLength = 0;
         private static Logger logger = LogManager.GetCurrentClassLogger();
@@ -115,7 +115,7 @@ namespace My.Aspects
 
 			//Reset first
             m_iIndentLength -= 4;
-            // Clamp at zero so that an exit or exception without a matching entry cannot leave the
+            // Clamp at zero so that an exit without a matching entry cannot leave the
             // counter negative and shift every later line.
             if (m_iIndentLength < 0)
             {
@@ -142,13 +142,6 @@ namespace My.Aspects
         /// </summary>
         public override void OnException( MethodExecutionArgs args )
         {
-            //Adjust first
-            m_iIndentLength -= 4;
-            if (m_iIndentLength < 0)
-            {
-                m_iIndentLength = 0;
-            }
-
             base.OnException( args );
             logger.ErrorException(string.Format("Assembly: {0}\r\nException at {1}.{2}",
                                                 this.Assembly,

@@ -5,7 +5,6 @@ namespace Pridetix.ProEssentials
 {
     using System;
     using System.ComponentModel;
-    using Enums = Pridetix.ProEssentials.Enums;
     using System.ComponentModel.Design;
     using System.Drawing;
     using System.Drawing.Design;

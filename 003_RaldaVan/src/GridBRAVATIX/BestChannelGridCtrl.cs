@@ -1,0 +1,67 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using CalvaTro;
+using ComponentFactory.Krypton.Toolkit;
+
+namespace GridBRAVATIX
+{
+    /// <summary>
+    /// Grid of the 2.4 GHz Wi-Fi channels, best first, from DataGlobals' best-channel results:
+    /// a channel's relative 'best' units are how many dB its mean signal lies below that of the
+    /// busiest channel.
+    /// </summary>
+    public class BestChannelGridCtrl : UserControl
+    {
+        private KryptonDataGridView m_dgvBestChannels = new KryptonDataGridView();
+        private DataTable m_dtBestChannels = new DataTable("BestChannels");
+
+        public KryptonDataGridView OurDataView
+        {
+            get { return m_dgvBestChannels; }
+        }
+
+        public DataTable OurDataTable
+        {
+            get { return m_dtBestChannels; }
+        }
+
+        public BestChannelGridCtrl()
+        {
+            m_dtBestChannels.Columns.Add("Channel", typeof(int));
+            m_dtBestChannels.Columns.Add("BestUnits", typeof(int));
+            m_dgvBestChannels.Columns.Add("Channel", "Channel");
+            m_dgvBestChannels.Columns.Add("BestUnits", "Relative 'Best' Units");
+
+            m_dgvBestChannels.Dock = DockStyle.Fill;
+            m_dgvBestChannels.ReadOnly = true;
+            m_dgvBestChannels.AllowUserToAddRows = false;
+            m_dgvBestChannels.AllowUserToDeleteRows = false;
+            m_dgvBestChannels.RowHeadersVisible = false;
+            m_dgvBestChannels.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            Controls.Add(m_dgvBestChannels);
+            UpdateGrid();
+        }
+
+        /// <summary>
+        /// Refills the table and the view, best channel first; nothing before the first scan.
+        /// </summary>
+        public void UpdateGrid()
+        {
+            m_dtBestChannels.Rows.Clear();
+            m_dgvBestChannels.Rows.Clear();
+            if (DataGlobals.BestChannelScans == 0)
+                return;
+
+            double dBusiestDbm = double.MinValue;
+            foreach (double d in DataGlobals.BestChannelMeanDbm)
+                dBusiestDbm = Math.Max(dBusiestDbm, d);
+
+            for (int i = 0; i < DataGlobals.BestChannelMeanDbm.Length; i++)
+                m_dtBestChannels.Rows.Add(i + 1, (int)Math.Round(dBusiestDbm - DataGlobals.BestChannelMeanDbm[i]));
+
+            foreach (DataRowView row in new DataView(m_dtBestChannels, "", "BestUnits DESC, Channel", DataViewRowState.CurrentRows))
+                m_dgvBestChannels.Rows.Add(row[0], row[1]);
+        }
+    }
+}
