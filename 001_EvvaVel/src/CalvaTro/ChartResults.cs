@@ -25,6 +25,12 @@ namespace CalvaTro.Charts
     /// </summary>
     public class BestChannelResults
     {
+        /// <summary>
+        /// The mean of the channel's signal strength in dBm over the Scans scans since the
+        /// best-channel run began.
+        /// </summary>
+        public double MeanDbm;
+        public int Scans;
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using CalvaTro;
+using CalvaTro.Charts;
 using ComponentFactory.Krypton.Toolkit;
 
 namespace GridBRAVATIX
@@ -50,15 +51,16 @@ namespace GridBRAVATIX
         {
             m_dtBestChannels.Rows.Clear();
             m_dgvBestChannels.Rows.Clear();
-            if (DataGlobals.BestChannelScans == 0)
+            BestChannelResults[] aoResults = DataGlobals.BestChannelResults;
+            if (aoResults[0].Scans == 0)
                 return;
 
             double dBusiestDbm = double.MinValue;
-            foreach (double d in DataGlobals.BestChannelMeanDbm)
-                dBusiestDbm = Math.Max(dBusiestDbm, d);
+            for (int i = 0; i < DataGlobals.MAX_SUPPORTED_WIFI_CHANNELS; i++)
+                dBusiestDbm = Math.Max(dBusiestDbm, aoResults[i].MeanDbm);
 
-            for (int i = 0; i < DataGlobals.BestChannelMeanDbm.Length; i++)
-                m_dtBestChannels.Rows.Add(i + 1, (int)Math.Round(dBusiestDbm - DataGlobals.BestChannelMeanDbm[i]));
+            for (int i = 0; i < DataGlobals.MAX_SUPPORTED_WIFI_CHANNELS; i++)
+                m_dtBestChannels.Rows.Add(i + 1, (int)Math.Round(dBusiestDbm - aoResults[i].MeanDbm));
 
             foreach (DataRowView row in new DataView(m_dtBestChannels, "", "BestUnits DESC, Channel", DataViewRowState.CurrentRows))
                 m_dgvBestChannels.Rows.Add(row[0], row[1]);

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CalvaTro;
+using CalvaTro.Charts;
 using ComponentFactory.Krypton.Toolkit;
 using GridBRAVATIX;
 using RaldaVan;
@@ -55,7 +56,8 @@ namespace Sleuth
         private MenuStrip menuMain = new MenuStrip();
         private ToolStripMenuItem menuDebugWindow;
         private CheckBox chkShowDebugWindow = new CheckBox();
-        private Timer timerScan = new Timer();
+        private System.ComponentModel.IContainer components = new System.ComponentModel.Container();
+        private Timer timerScan;
         private Random m_Rand = new Random();
         private int m_nSinCounter = 1;
         private int[] m_aiPreviousScan = new int[0];
@@ -118,9 +120,11 @@ namespace Sleuth
             tabCharts.Multiline = true;
             tabCharts.Dock = DockStyle.Fill;
             tabAnalyzer.Controls.Add(tabCharts);
+            ctrlBestChannels.Name = "ctrlBestChannels";
             ctrlBestChannels.Dock = DockStyle.Fill;
             tabBestChannel.Controls.Add(ctrlBestChannels);
             tabModes.TabPages.AddRange(new TabPage[] { tabAnalyzer, tabBestChannel });
+            tabModes.Name = "tabModes";
             tabModes.Dock = DockStyle.Fill;
             Controls.Add(tabModes);
             Controls.Add(menuMain);
@@ -129,9 +133,17 @@ namespace Sleuth
             chartHeatmap.StartTest();
             chartDifferentialChannels.StartTest();
             chartChannelPieChart.StartTest();
+            timerScan = new Timer(components);
             timerScan.Interval = 500;
             timerScan.Tick += timerScan_Tick;
             timerScan.Enabled = true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         #region Pages and charts
@@ -186,10 +198,11 @@ namespace Sleuth
             }
             DataGlobals.BestChannelElapsedTimeMSecs += (uint)timerScan.Interval;
             UpdateCharts_I();
+            ForceAllChartsToBeUpdated();
         }
 
         /// <summary>
-        /// Plots the current scan on every chart that takes scans and redraws them.
+        /// Adds the current scan to every chart that takes scans, and to the best-channel results.
         /// </summary>
         private void UpdateCharts_I()
         {
@@ -221,9 +234,9 @@ namespace Sleuth
             {
                 afChannelRaw[c] /= Math.Max(1, aiBins[c]);
                 afChannelDbm[c] = (float)Helpers.SignalStrength_RawToDbm_Sleuth(afChannelRaw[c]);
-                DataGlobals.BestChannelMeanDbm[c] += (afChannelDbm[c] - DataGlobals.BestChannelMeanDbm[c]) / (DataGlobals.BestChannelScans + 1);
+                BestChannelResults oResult = DataGlobals.BestChannelResults[c];
+                oResult.MeanDbm += (afChannelDbm[c] - oResult.MeanDbm) / ++oResult.Scans;
             }
-            DataGlobals.BestChannelScans++;
 
             // The differential trace is the change from the previous scan.
             int[] aiDelta = new int[nPoints];
@@ -243,12 +256,6 @@ namespace Sleuth
             chartCollectiveTimecourse.UpdateData_Real(new float[] { (float)aiScan.Average() });
             chartBestChannelHeatmap.UpdateData_Real(afChannelDbm, DataGlobals.MAX_SCANNED_BANDS);
             ctrlBestChannels.UpdateGrid();
-
-            foreach (MyPesgo chart in new MyPesgo[] { chartFullSpectrum, chartSelectSpectrum, chartDifferentialSpectrum,
-                chartTopographicSpectrum, chartTopographicChannels, chartBestChannelHeatmap })
-                chart.FastRedraw();
-            chartChannelTimecourse.FastRedraw();
-            chartCollectiveTimecourse.FastRedraw();
         }
 
         /// <summary>
@@ -264,14 +271,17 @@ namespace Sleuth
         }
 
         /// <summary>
-        /// Plots the current scan on every chart, and the test-data charts' next sample, at once.
+        /// Redraws every chart with the data it holds now.
         /// </summary>
         public void ForceAllChartsToBeUpdated()
         {
-            chartHeatmap.UpdateData_Test();
-            chartDifferentialChannels.UpdateData_Test();
-            chartChannelPieChart.UpdateData_Test();
-            UpdateCharts_I();
+            foreach (MyPesgo chart in new MyPesgo[] { chartFullSpectrum, chartSelectSpectrum, chartDifferentialSpectrum,
+                chartTopographicSpectrum, chartTopographicChannels, chartBestChannelHeatmap, chartHeatmap })
+                chart.FastRedraw();
+            foreach (MyPego chart in new MyPego[] { chartChannelTimecourse, chartCollectiveTimecourse, chartDifferentialChannels })
+                chart.FastRedraw();
+            chartChannelPieChart.FastRedraw();
+            chartChannelSpectrogram.Refresh();
         }
 
         /// <summary>
@@ -318,12 +328,14 @@ namespace Sleuth
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;
             new CreateReport(dlg.FileName, ctrlBestChannels);
-            frmLogText.CrossThreadMethod_LogTextEvent(Color.Blue, "Report written to " + dlg.FileName);
+            if (frmLogText.IsLogTextWindowVisible())
+                frmLogText.CrossThreadMethod_LogTextEvent(Color.Blue, "Report written to " + dlg.FileName);
         }
 
         /// <summary>
         /// The channel dialog works on the selectable trace, so that trace is brought up first;
-        /// when the dialog closes the charts are redrawn with the channels chosen.
+        /// when the dialog closes the trace starts over (peak hold and average) and the charts
+        /// are redrawn with the channels chosen.
         /// </summary>
         private void menuSelectChannels_Click(object sender, EventArgs e)
         {
@@ -332,7 +344,7 @@ namespace Sleuth
             if (frmSelectChannels.FormSelectChannels != null)
                 return;
             frmSelectChannels frm = new frmSelectChannels();
-            frm.FormClosed += delegate { ForceAllChartsToBeUpdated(); };
+            frm.FormClosed += delegate { chartSelectSpectrum.UpdateData_Zero(); ForceAllChartsToBeUpdated(); };
             frm.Show(this);
         }
 
@@ -353,7 +365,7 @@ namespace Sleuth
             }
             chkShowDebugWindow.Checked = true;
             frmLogText.ShowForm(chkShowDebugWindow, 0);
-            frmLogText.CrossThreadMethod_LogTextEvent(Color.Black, Text + " " + DataGlobals.AppVersionString + ": " + DataGlobals.PointsPerScan + " bins per scan, " + DataGlobals.BestChannelScans + " scans");
+            frmLogText.CrossThreadMethod_LogTextEvent(Color.Black, Text + " " + DataGlobals.AppVersionString + ": " + DataGlobals.PointsPerScan + " bins per scan, " + DataGlobals.BestChannelResults[0].Scans + " scans");
         }
 
         #endregion
