@@ -25,7 +25,7 @@ namespace EvvaVel
         private static int s_iDemoMode, s_iIsAppClosing, s_iIsIMMIApplication, s_iDebugLogFile, s_nConnections;
         private static int s_iPacketSize = 32768, s_iLoops = 1, s_iMaxPingDelayMsec = 1000;
         private static volatile int s_iProgressPercent, s_nSweeps;
-        private static string s_strCipher = "", s_strUserCode = "", s_strServiceName = "", s_strDebugLogBaseName = "";
+        private static string s_strServiceName = "", s_strDebugLogBaseName = "";
         private static IntPtr s_hwndMain = IntPtr.Zero;
         private static uint s_hwndSplash;
         private static int[] s_aiLastSweep = new int[0];
@@ -114,17 +114,18 @@ namespace EvvaVel
         public static bool InitNONImmi() { return s_iDemoMode != 0; }
         public static int Supports80211A() { return s_iDemoMode; }
 
-        /// <summary>The registration hashes match in demo mode or when both codes agree.</summary>
+        /// <summary>
+        /// The engine's registration check stays refusing: it passes in demo mode only, whatever
+        /// cipher and code it was handed (so it keeps neither).
+        /// </summary>
         public static int CompareHashes()
         {
-            bool bMatch = s_strCipher.Length > 0 &&
-                string.Equals(s_strCipher.Replace("-", ""), s_strUserCode.Replace("-", ""), StringComparison.OrdinalIgnoreCase);
-            return (s_iDemoMode != 0 || bMatch) ? 1 : 0;
+            return (s_iDemoMode != 0) ? 1 : 0;
         }
 
         public bool VerifyPhysicalMacAddress(string strMacAddress) { return false; }
-        public void CallSetComputedEncryptedCipher(string strCipher) { s_strCipher = strCipher ?? ""; }
-        public void CallSetUserRegistrationCode(string strCode) { s_strUserCode = strCode ?? ""; }
+        public void CallSetComputedEncryptedCipher(string strCipher) { }
+        public void CallSetUserRegistrationCode(string strCode) { }
         public static void EnableDemoMode(int iTrueFalse) { s_iDemoMode = iTrueFalse; }
         public static void SetActiveServiceName(string strServiceName) { s_strServiceName = strServiceName; }
         public static void CurrentSplashScreen(uint hwndSplash) { s_hwndSplash = hwndSplash; }
