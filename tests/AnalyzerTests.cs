@@ -18,7 +18,7 @@ namespace Tests
     /// </summary>
     public class AnalyzerTests
     {
-        private static void Pump(Func<bool> done, int iMsecs)
+        private static bool Pump(Func<bool> done, int iMsecs)
         {
             DateTime end = DateTime.Now.AddMilliseconds(iMsecs);
             while (!done() && DateTime.Now < end)
@@ -26,6 +26,7 @@ namespace Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+            return done();
         }
 
         /// <summary>
@@ -77,7 +78,7 @@ namespace Tests
             frmMain frm = new frmMain();
             frm.Show();
             int nScans = DataGlobals.BestChannelResults[0].Scans;
-            Pump(() => DataGlobals.BestChannelResults[0].Scans >= nScans + 2, 5000);
+            Assert.True(Pump(() => DataGlobals.BestChannelResults[0].Scans >= nScans + 2, 15000));
             return frm;
         }
 
@@ -98,7 +99,7 @@ namespace Tests
             {
                 int[] aiFirst = (int[])DataGlobals.RawSignalStrengths.Clone();
                 int nScans = DataGlobals.BestChannelResults[0].Scans;
-                Pump(() => DataGlobals.BestChannelResults[0].Scans > nScans, 2000);
+                Assert.True(Pump(() => DataGlobals.BestChannelResults[0].Scans > nScans, 10000));
                 Assert.NotEqual(aiFirst.Take(DataGlobals.PointsPerScan), DataGlobals.RawSignalStrengths.Take(DataGlobals.PointsPerScan));
                 for (int i = 0; i < DataGlobals.PointsPerScan; i++)
                     Assert.Equal(DataGlobals.RawSignalStrengths[i], frm.GetFullSpectrumChart.PeData.Y[0, i]);
@@ -117,7 +118,7 @@ namespace Tests
                 Assert.Equal(Enumerable.Range(1, 14).Select(c => c == 6), DataGlobals.CheckedChannels.Take(14));
 
                 int nScans = DataGlobals.BestChannelResults[0].Scans;
-                Pump(() => DataGlobals.BestChannelResults[0].Scans > nScans, 2000);
+                Assert.True(Pump(() => DataGlobals.BestChannelResults[0].Scans > nScans, 10000));
                 for (int i = 0; i < DataGlobals.PointsPerScan; i++)
                 {
                     int[] aiChannels = new int[14];

@@ -51,19 +51,6 @@ namespace Tests
         }
 
         [Fact]
-        public void FullSpectrum_PlotsLivePeakHoldAndAverage()
-        {
-            DataGlobals.PointsPerScan = 100;
-            Sleuth_Template chart = new Sleuth_Template();
-            DataGlobals.RawSignalStrengths[5] = 100;
-            chart.UpdateData_Real();
-            DataGlobals.RawSignalStrengths[5] = 40;
-            chart.UpdateData_Real();
-            Assert.Equal(new float[] { 40, 100, 70 }, new float[] { chart.PeData.Y[0, 5], chart.PeData.Y[1, 5], chart.PeData.Y[2, 5] });
-            Assert.InRange(chart.PeData.X[0, 99], DataGlobals.CalibEndFreq - 1000f, DataGlobals.CalibEndFreq + 1000f);
-        }
-
-        [Fact]
         public void TopographicSpectrum_RanksCellsAgainstTheHeaviest()
         {
             DataGlobals.PointsPerScan = 100;

@@ -69,16 +69,22 @@ namespace Tests
                     catch (Exception) { }
                 });
             }
-            using (frmCheckForNewVersion form = new frmCheckForNewVersion("Sleuth", new Version(1, 5, 0, 0)))
+            try
             {
-                form.Show();
-                Control button = form.Controls.Find("btnFinished", true)[0];
-                Pump(() => button.Visible, 15000);
-                Assert.Contains(strExpected, form.Controls.Find("textBox1", true)[0].Text);
-                Assert.Equal(strExpected.StartsWith("A new"), form.Controls.Find("linklblFileUrl", true)[0].Visible);
+                using (frmCheckForNewVersion form = new frmCheckForNewVersion("Sleuth", new Version(1, 5, 0, 0)))
+                {
+                    form.Show();
+                    Control button = form.Controls.Find("btnFinished", true)[0];
+                    Pump(() => button.Visible, 15000);
+                    Assert.Contains(strExpected, form.Controls.Find("textBox1", true)[0].Text);
+                    Assert.Equal(strExpected.StartsWith("A new"), form.Controls.Find("linklblFileUrl", true)[0].Visible);
+                }
             }
-            if (listener.IsListening)
-                listener.Stop();
+            finally
+            {
+                if (listener.IsListening)
+                    listener.Stop();
+            }
         }
 
         [Fact]

@@ -122,8 +122,9 @@ namespace Tests
             Assert.Equal(DataGlobals.MAX_EAGLE24x_CHANNELS, (int)s.Form.Invoke(new Func<int>(() => ((ListBox)s.Form.Controls.Find("lstChannels", true)[0]).Items.Count)));
 
             Click("btnStop");
-            Thread.Sleep(500);
+            // settled once unchanged over more than one display-timer period (200 ms)
             strScans = ReadText("lblScans");
+            Assert.True(WaitFor(() => { Thread.Sleep(300); return strScans == (strScans = ReadText("lblScans")); }, 5000));
             Thread.Sleep(2000);
             Assert.Equal(strScans, ReadText("lblScans"));
             Assert.Equal("Stopped (simulation mode)", ReadText("lblStatus"));

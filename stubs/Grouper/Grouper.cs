@@ -8,7 +8,7 @@ namespace CodeVendor.Controls
 {
     public class Grouper : Panel
     {
-        public enum GroupBoxGradientMode { Horizontal, Vertical, ForwardDiagonal, BackwardDiagonal, None }
+        public enum GroupBoxGradientMode { ForwardDiagonal }
 
         public Grouper()
         {
@@ -18,7 +18,7 @@ namespace CodeVendor.Controls
 
         public Color BackgroundColor { get; set; } = Color.White;
         public Color BackgroundGradientColor { get; set; } = Color.White;
-        public GroupBoxGradientMode BackgroundGradientMode { get; set; } = GroupBoxGradientMode.None;
+        public GroupBoxGradientMode BackgroundGradientMode { get; set; }
         public Color BorderColor { get; set; } = Color.DarkGray;
         public float BorderThickness { get; set; } = 1F;
         public Color CustomGroupBoxColor { get; set; } = Color.White;
@@ -60,8 +60,7 @@ namespace CodeVendor.Controls
             using (GraphicsPath path = RoundedRectangle(box))
             {
                 Brush fill = PaintGroupBox ? new SolidBrush(CustomGroupBoxColor)
-                    : BackgroundGradientMode == GroupBoxGradientMode.None ? (Brush)new SolidBrush(BackgroundColor)
-                    : new LinearGradientBrush(box, BackgroundColor, BackgroundGradientColor, (LinearGradientMode)BackgroundGradientMode);
+                    : (Brush)new LinearGradientBrush(box, BackgroundColor, BackgroundGradientColor, LinearGradientMode.ForwardDiagonal);
                 using (fill)
                     g.FillPath(fill, path);
                 using (Pen pen = new Pen(BorderColor, BorderThickness))

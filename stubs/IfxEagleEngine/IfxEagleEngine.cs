@@ -1,7 +1,8 @@
 // Stand-in for the scanner engine (EagleEngine.dll behind IfxEagleEngine): a plain engine that
-// keeps what it is told and raises the message flags the poll thread reads. No adapter is ever
-// present, so initialisation and acquisition run only in its simulation (demo) mode, where each
-// sweep blasts every channel of the band and reports the rate reached, in bytes per second.
+// keeps the settings its simulation uses and raises the message flags the poll thread reads. No
+// adapter is ever present, so initialisation and acquisition run only in its simulation (demo)
+// mode, where each sweep blasts every channel of the band and reports the rate reached, in bytes
+// per second.
 using System;
 using System.Threading;
 using CalvaTro;
@@ -22,12 +23,9 @@ namespace EvvaVel
         private static readonly object s_oLock = new object();
         private static IfxEagleEngine s_oThisInstance = new IfxEagleEngine();
 
-        private static int s_iDemoMode, s_iIsAppClosing, s_iIsIMMIApplication, s_iDebugLogFile, s_nConnections;
-        private static int s_iPacketSize = 32768, s_iLoops = 1, s_iMaxPingDelayMsec = 1000;
+        private static int s_iDemoMode, s_iIsAppClosing, s_nConnections;
+        private static int s_iPacketSize = 32768, s_iLoops = 1;
         private static volatile int s_iProgressPercent, s_nSweeps;
-        private static string s_strServiceName = "", s_strDebugLogBaseName = "";
-        private static IntPtr s_hwndMain = IntPtr.Zero;
-        private static uint s_hwndSplash;
         private static int[] s_aiLastSweep = new int[0];
         private static Thread s_thdDaq;
         private static volatile bool s_bDaqRunning;
@@ -70,7 +68,7 @@ namespace EvvaVel
             s_iIsAppClosing = 0;
         }
 
-        public void ExecWinMain(IntPtr hwndMainForm) { s_hwndMain = hwndMainForm; }
+        public void ExecWinMain(IntPtr hwndMainForm) { }
 
         public void ExecTerminate()
         {
@@ -127,20 +125,16 @@ namespace EvvaVel
         public void CallSetComputedEncryptedCipher(string strCipher) { }
         public void CallSetUserRegistrationCode(string strCode) { }
         public static void EnableDemoMode(int iTrueFalse) { s_iDemoMode = iTrueFalse; }
-        public static void SetActiveServiceName(string strServiceName) { s_strServiceName = strServiceName; }
-        public static void CurrentSplashScreen(uint hwndSplash) { s_hwndSplash = hwndSplash; }
+        public static void SetActiveServiceName(string strServiceName) { }
+        public static void CurrentSplashScreen(uint hwndSplash) { }
         public static void SetConnectionNames(string[] astrNames, int nNames) { s_nConnections = nNames; }
         public static void SetIsAppClosing(int iTrueFalse) { s_iIsAppClosing = iTrueFalse; }
-        public static void SetIsIMMIApplication(int iTrueFalse) { s_iIsIMMIApplication = iTrueFalse; }
+        public static void SetIsIMMIApplication(int iTrueFalse) { }
         public static void SetPacketSizePerIteration(int i) { s_iPacketSize = i; }
         public static void SetLoopsPerIteration(int i) { s_iLoops = i; }
-        public static void SetMaxPingDelayMsec(int i) { s_iMaxPingDelayMsec = i; }
+        public static void SetMaxPingDelayMsec(int i) { }
 
-        public static void eagle_EnableDebugLogFile(int iTrueFalse, string strBaseLogFilename)
-        {
-            s_iDebugLogFile = iTrueFalse;
-            s_strDebugLogBaseName = strBaseLogFilename;
-        }
+        public static void eagle_EnableDebugLogFile(int iTrueFalse, string strBaseLogFilename) { }
 
         /// <summary>Clears the 802.11 session before a re-initialisation.</summary>
         public static void Cleanup80211()

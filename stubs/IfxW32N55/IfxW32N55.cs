@@ -8,27 +8,20 @@ namespace EvvaVel
     public class IfxW32N55
     {
         private static IfxW32N55 s_oThisInstance = new IfxW32N55();
-        private static int s_iDebugLogFile;
-        private static string s_strDebugLogBaseName = "";
 
         public static IfxW32N55 ThisInstance
         {
             get { return s_oThisInstance; }
         }
 
-        private static int s_nAdapters;
-
         /// <summary>Enumerates the adapters the driver is bound to: none.</summary>
-        public void EnumInfo_Dump()
-        {
-            s_nAdapters = 0;
-        }
+        public void EnumInfo_Dump() { }
 
         public void EnumInfo_SetConnectionNamesOf80211Adapters()
         {
             for (int i = 0; i < DataGlobals.ConnectionNamesOf80211Adapters.Length; i++)
                 DataGlobals.ConnectionNamesOf80211Adapters[i] = "";
-            DataGlobals.Count_80211Adapters = (uint)s_nAdapters;
+            DataGlobals.Count_80211Adapters = 0;
         }
 
         public bool EnumInfo_GetMacAddrZydasDevice(ref string strMacAddress) { return NoAdapter(ref strMacAddress); }
@@ -43,20 +36,16 @@ namespace EvvaVel
             return false;
         }
 
-        /// <summary>Lists the adapters of one hardware generation into aoAdapters and returns their count.</summary>
+        /// <summary>Lists the adapters of one hardware generation into aoAdapters (none) and returns their count.</summary>
         public static int EnumTest_QUANERA(ArrayList aoAdapters, ref string strError) { return EnumTest(aoAdapters, ref strError); }
         public static int EnumTest_WELTAVIO(ArrayList aoAdapters, ref string strError) { return EnumTest(aoAdapters, ref strError); }
 
         private static int EnumTest(ArrayList aoAdapters, ref string strError)
         {
-            strError = aoAdapters.Count == 0 ? "No wireless adapter found" : "";
-            return aoAdapters.Count;
+            strError = "No wireless adapter found";
+            return 0;
         }
 
-        public static void w32n55ifx_EnableDebugLogFile(int iTrueFalse, string strBaseLogFilename)
-        {
-            s_iDebugLogFile = iTrueFalse;
-            s_strDebugLogBaseName = strBaseLogFilename;
-        }
+        public static void w32n55ifx_EnableDebugLogFile(int iTrueFalse, string strBaseLogFilename) { }
     }
 }

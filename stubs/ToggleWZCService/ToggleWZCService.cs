@@ -12,10 +12,10 @@ namespace EvvaVel
         public static string ConvertMacAddressToConnectionName(string strMacAddress) { return ""; }
         public static string ConvertServiceNameToConnectionName(string strServiceName) { return ""; }
 
-        /// <summary>Fails without an active wireless connection to change.</summary>
+        /// <summary>Fails: there is no wireless connection to change.</summary>
         public static bool UncheckWZCService()
         {
-            return ActiveConnectionName.Length > 0;
+            return false;
         }
     }
 }
