@@ -132,7 +132,7 @@ namespace CalvaTro
         /// <summary>Ends the program (the control asks for this when it cannot go on).</summary>
         public void Callback_ExitApp()
         {
-            if (!IsDisposed) BeginInvoke(new MethodInvoker(Close));
+            BeginInvoke(new MethodInvoker(Close));
         }
 
         /// <summary>The outcome of the start-up security check (a SecurityStatus).</summary>

@@ -39,12 +39,11 @@ namespace EagleBRAVATIX
             set { m_bPauseAnalyzerScanning = value; }
         }
 
-        // MINUS ONE (-1) MEANS *ALL* CHANNELS
-        private static int m_iSelectedChannel = -1;
+        // MINUS ONE (-1) MEANS *ALL* CHANNELS: the channel the charts read from DataGlobals
         public static int SelectedChannel
         {
-            get { return m_iSelectedChannel; }
-            set { m_iSelectedChannel = value; }
+            get { return CalvaTro.DataGlobals.CurrentEagleSelectedChannel; }
+            set { CalvaTro.DataGlobals.CurrentEagleSelectedChannel = value; }
         }
     }
 }

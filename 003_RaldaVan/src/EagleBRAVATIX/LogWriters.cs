@@ -48,8 +48,6 @@ namespace EagleBRAVATIX
         /// </summary>
         public bool Open(string sAppId, string sFormatId, string sSoftwareAppVersion, int nChannels, ScannerForm formClient)
         {
-            if (IsRecording()) return false;
-
             try
             {
                 string sFolder = Path.Combine(Application.StartupPath, "DataFiles");

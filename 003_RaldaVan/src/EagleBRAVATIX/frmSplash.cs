@@ -118,21 +118,11 @@ namespace EagleBRAVATIX
                     goto case EventHandlerCode.UpdateSplash;
 
                 case EventHandlerCode.UpdateSplash:
-                case EventHandlerCode.UpdateProgressBar:
                     Instance.SetProgress(IfxEagleEngine.GetProgressPercent());
-                    return 1;
-
-                case EventHandlerCode.ResetProgressBar:
-                    Instance.SetProgress(0);
                     return 1;
 
                 case EventHandlerCode.CloseSplash:
                     CloseSplash();
-                    return 1;
-
-                case EventHandlerCode.FailedToInitializeDevice:
-                    HideSplash();
-                    new frmFailedToInitializeDevice().ShowDialog();
                     return 1;
             }
             return 0;

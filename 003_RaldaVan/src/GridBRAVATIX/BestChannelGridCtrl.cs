@@ -62,7 +62,7 @@ namespace GridBRAVATIX
             for (int i = 0; i < DataGlobals.MAX_SUPPORTED_WIFI_CHANNELS; i++)
                 m_dtBestChannels.Rows.Add(i + 1, (int)Math.Round(dBusiestDbm - aoResults[i].MeanDbm));
 
-            foreach (DataRowView row in new DataView(m_dtBestChannels, "", "BestUnits DESC, Channel", DataViewRowState.CurrentRows))
+            foreach (DataRow row in m_dtBestChannels.Select("", "BestUnits DESC, Channel"))
                 m_dgvBestChannels.Rows.Add(row[0], row[1]);
         }
     }

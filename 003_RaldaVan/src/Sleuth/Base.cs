@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
@@ -18,7 +19,7 @@ namespace Sleuth
 		static Base()
 		{
 			// PDFsharp finds no fonts of its own outside Windows: the DejaVu fonts stand in.
-			if (GlobalFontSettings.FontResolver == null)
+			if (GlobalFontSettings.FontResolver == null && Environment.OSVersion.Platform == PlatformID.Unix)
 				GlobalFontSettings.FontResolver = new DejaVuFontResolver();
 		}
 

@@ -65,7 +65,7 @@ namespace Sleuth
         public frmMain()
         {
             m_MainForm = this;
-            Text = "AirSleuth Pro" + (ScannerControl.UserWishesToUseDemoMode ? "  [Demo Mode]" : "");
+            Text = DataGlobals.ThisApp + (ScannerControl.UserWishesToUseDemoMode ? "  [Demo Mode]" : "");
             ClientSize = new Size(1000, 720);
 
             ToolStripMenuItem menuFile = new ToolStripMenuItem("&File");
@@ -75,7 +75,7 @@ namespace Sleuth
             menuView.DropDownItems.Add("&Select Channels...", null, menuSelectChannels_Click);
             menuView.DropDownItems.Add("Signal &Strength Scale...", null, menuSignalStrength_Click);
             ToolStripMenuItem menuHelp = new ToolStripMenuItem("&Help");
-            menuHelp.DropDownItems.Add("Check for &New Version...", null, delegate { new frmCheckForNewVersion("AirSleuth Pro", new Version(DataGlobals.AppVersionString)).ShowDialog(this); });
+            menuHelp.DropDownItems.Add("Check for &New Version...", null, delegate { new frmCheckForNewVersion(DataGlobals.ThisApp.ToString(), new Version(DataGlobals.AppVersionString)).ShowDialog(this); });
             menuDebugWindow = (ToolStripMenuItem)menuHelp.DropDownItems.Add("&Debug Window", null, menuDebugWindow_Click);
             menuMain.Items.AddRange(new ToolStripItem[] { menuFile, menuView, menuHelp });
             chkShowDebugWindow.CheckedChanged += delegate { menuDebugWindow.Checked = chkShowDebugWindow.Checked; };
