@@ -1,54 +1,29 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using OtherForms;
 
 namespace EagleBRAVATIX
 {
-    /// <summary>
-    /// A fixed message with an OK button, the base of the scanner's error dialogs.
-    /// </summary>
-    public class frmEagleMessage : Form
-    {
-        protected readonly Label m_lblMessage = new Label();
-
-        public frmEagleMessage(string strCaption, string strMessage)
-        {
-            Text = strCaption;
-            ClientSize = new Size(400, 130);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = MinimizeBox = false;
-
-            m_lblMessage.Text = strMessage;
-            m_lblMessage.SetBounds(12, 12, 376, 70);
-            Controls.Add(m_lblMessage);
-
-            Button btnOK = new Button();
-            btnOK.Text = "OK";
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.SetBounds(288, 92, 100, 25);
-            Controls.Add(btnOK);
-            AcceptButton = btnOK;
-        }
-    }
-
-    public class frmFailedToInitializeDevice : frmEagleMessage
+    public class frmFailedToInitializeDevice : frmMessage
     {
         public frmFailedToInitializeDevice() : base("Failed to Initialize Device",
-            "The wireless device could not be initialized.\n\nMake sure it is plugged in and not in use by another program.") {}
+            "The wireless device could not be initialized.\n\nMake sure it is plugged in and not in use by another program.",
+            "OK", DialogResult.OK) {}
     }
 
-    public class frmFailedToDisableEnableDevice : frmEagleMessage
+    public class frmFailedToDisableEnableDevice : frmMessage
     {
         public frmFailedToDisableEnableDevice() : base("Failed to Reset Device",
-            "The wireless device could not be disabled and re-enabled.\n\nMake sure it is plugged in and try again.") {}
+            "The wireless device could not be disabled and re-enabled.\n\nMake sure it is plugged in and try again.",
+            "OK", DialogResult.OK) {}
     }
 
     /// <summary>
     /// Shown while the engine changes the adapter's network type; it has no button, the polling
     /// thread hides it when the engine is done.
     /// </summary>
-    public class frmWaitChangeNetworkType : frmEagleMessage
+    public class frmWaitChangeNetworkType : frmMessage
     {
         private static frmWaitChangeNetworkType s_Instance = null;
         private static int s_nWaitingPasses = 0;
@@ -56,8 +31,6 @@ namespace EagleBRAVATIX
         public frmWaitChangeNetworkType() : base("Please Wait", "")
         {
             ControlBox = false;
-            Controls.Remove((Button)AcceptButton);
-            AcceptButton = null;
         }
 
         public static frmWaitChangeNetworkType Instance

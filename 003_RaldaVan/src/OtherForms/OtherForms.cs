@@ -1,13 +1,16 @@
-// Stand-in for the OtherForms dialogs of the licence check (frmDemoMode, frmNoWirelessDevice,
-// frmNoWirelessDevice3, frmVerifyMacAddress): plain message forms whose buttons give the
-// DialogResult RegistrationCode reads.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace OtherForms
 {
+    /// <summary>
+    /// A fixed message with its buttons: the base of the licence check's dialogs (whose buttons
+    /// give the DialogResult RegistrationCode reads) and of the scanner's error dialogs.
+    /// </summary>
     public class frmMessage : Form
     {
+        protected readonly Label m_lblMessage = new Label();
+
         public frmMessage(string strCaption, string strMessage, params object[] aoButtons)
         {
             Text = strCaption;
@@ -16,10 +19,9 @@ namespace OtherForms
             StartPosition = FormStartPosition.CenterScreen;
             MaximizeBox = MinimizeBox = false;
 
-            Label lbl = new Label();
-            lbl.Text = strMessage;
-            lbl.SetBounds(12, 12, 376, 70);
-            Controls.Add(lbl);
+            m_lblMessage.Text = strMessage;
+            m_lblMessage.SetBounds(12, 12, 376, 70);
+            Controls.Add(m_lblMessage);
 
             // aoButtons holds pairs of button text and DialogResult; the buttons sit right-aligned
             // in that order, and the first one is the default.
