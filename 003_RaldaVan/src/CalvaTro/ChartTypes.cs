@@ -129,12 +129,6 @@ namespace CalvaTro
     {
         public decimal StartFreqMHz;
         public decimal EndFreqMHz;
-
-        public LockoutRange(decimal decStartFreqMHz, decimal decEndFreqMHz)
-        {
-            StartFreqMHz = decStartFreqMHz;
-            EndFreqMHz = decEndFreqMHz;
-        }
     }
 
     /// <summary>
@@ -144,12 +138,6 @@ namespace CalvaTro
     {
         public decimal StartFreqMHz;
         public decimal EndFreqMHz;
-
-        public DTVChannel(decimal decStartFreqMHz, decimal decEndFreqMHz)
-        {
-            StartFreqMHz = decStartFreqMHz;
-            EndFreqMHz = decEndFreqMHz;
-        }
     }
 
     /// <summary>
