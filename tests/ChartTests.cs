@@ -157,7 +157,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Grids_ShowFavoritesByNameAndWhitespaceWidths()
+        public void Grids_ShowFavoritesByNameWhitespaceWidthsAndConflictedTransmitters()
         {
             GlacialList gl = new GlacialList();
             FavoritesGrid.Init(ref gl);
@@ -166,6 +166,15 @@ namespace Tests
             WhitespaceGrid.UpdateGridWhiteSpaces(gl, new ArrayList { new WhiteSpaceRegion(470000000, 476250000), new WhiteSpaceRegion(5, 5) });
             Assert.Equal(new[] { "470 MHz", "476.25 MHz", "6.25 MHz" }, gl.Items[0].SubItems.ConvertAll(s => s.Text).ToArray());
             Assert.Equal(".001 MHz", gl.Items[1].SubItems[2].Text);
+
+            // a reserved frequency in conflict is listed in red
+            SmartFreq oFreq = new SmartFreq(482125000, "Mic 1");
+            oFreq.m_bIsReservedFrequency = oFreq.m_bIsReservedConflicted = true;
+            TransmittersGrid.UpdateGridRegularFrequencySet(gl, new ArrayList { oFreq, new SmartFreq(518375000, "Mic 2") }, false);
+            Assert.Equal(2, gl.Items.Count);
+            Assert.Contains("482.125", gl.Items[0].SubItems[0].Text);
+            Assert.Equal(Color.Red, gl.Items[0].ForeColor);
+            Assert.Equal(Color.Black, gl.Items[1].ForeColor);
         }
 
         [Fact]
