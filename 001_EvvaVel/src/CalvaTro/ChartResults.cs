@@ -78,12 +78,12 @@ namespace CalvaTro.Charts
         public float Current(int i) { return (m_afCurrent[i]); }
         public float Lowest(int i) { return (m_afLowest[i]); }
         public float Highest(int i) { return (m_afHighest[i]); }
-        public float Average(int i) { return ((m_iTotalSamples == 0) ? 0 : m_afSum[i] / m_iTotalSamples); }
+        public virtual float Average(int i) { return ((m_iTotalSamples == 0) ? 0 : m_afSum[i] / m_iTotalSamples); }
     }
 
     /// <summary>
     /// DataStreamResults written by the traffic threads while the charts read it: samples are
-    /// added under a lock.
+    /// added, and the average (a sum and a count) is read, under a lock.
     /// </summary>
     public class DataStreamResults_ThreadSafe : DataStreamResults
     {
@@ -94,6 +94,14 @@ namespace CalvaTro.Charts
             lock (m_afSum)
             {
                 base.AddSample(afValues);
+            }
+        }
+
+        public override float Average(int i)
+        {
+            lock (m_afSum)
+            {
+                return base.Average(i);
             }
         }
     }
