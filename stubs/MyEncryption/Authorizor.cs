@@ -1,5 +1,6 @@
 // Stand-in for the licence library MyEncryption (Authorizor and its result enums): it keeps the
-// state RegistrationCode reads and writes, and authorises no registration code.
+// state RegistrationCode reads and writes, and authorises no registration code. No product has
+// worked until RegistrationCode sets one.
 using System;
 using System.Collections;
 using CalvaTro;
@@ -34,7 +35,7 @@ namespace MyEncryption
         public static string UserRegistrationCode { get; set; } = "";
         public static string ComputedRegistrationCodeWithHyphens { get; set; } = "";
         public static string TheMacAddressThatWorked { get; set; } = "";
-        public static AuthorizorProductID TheProductIdThatWorked { get; set; }
+        public static AuthorizorProductID TheProductIdThatWorked { get; set; } = (AuthorizorProductID)(-1);
         public static WhichAppIsRunning TheRunningApp { get; set; } = WhichAppIsRunning.Unknown;
         public static AuthorizationResult Value { get; set; } = AuthorizationResult.None;
 

@@ -1,7 +1,7 @@
 // Stand-in for the licence library's CRijndael and Encryptor: Rijndael (AES-256, CBC) encryption
 // of a string, with key and IV derived from a pass phrase and salt. The secret pass phrase and
 // salt are not in the code: they come from the appSettings keys EncryptorPassPhrase and
-// EncryptorSaltValue (none shipped, so both are empty).
+// EncryptorSaltValue. None ship; with either missing the encryptor refuses and makes no key.
 using System.Configuration;
 using System.Security.Cryptography;
 using System.Text;
@@ -12,12 +12,20 @@ namespace MyEncryption
     {
         public static string PassPhrase
         {
-            get { return ConfigurationManager.AppSettings["EncryptorPassPhrase"] ?? ""; }
+            get { return Secret("EncryptorPassPhrase"); }
         }
 
         public static string SaltValue
         {
-            get { return ConfigurationManager.AppSettings["EncryptorSaltValue"] ?? ""; }
+            get { return Secret("EncryptorSaltValue"); }
+        }
+
+        private static string Secret(string strKey)
+        {
+            string strValue = ConfigurationManager.AppSettings[strKey];
+            if (string.IsNullOrEmpty(strValue))
+                throw new ConfigurationErrorsException("The encryptor's setting " + strKey + " is missing.");
+            return strValue;
         }
     }
 

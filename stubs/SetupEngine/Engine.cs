@@ -41,7 +41,7 @@ namespace SetupDrivers
         private static int RunStage(IntPtr hwnd, int mode, WMCopyDataType_Setup begun, WMCopyDataType_Setup completed)
         {
             Control window = Control.FromHandle(hwnd);
-            if (window == null)
+            if (window == null || !MapPayload())
                 return 1;
             Thread worker = new Thread(delegate ()
             {
@@ -58,15 +58,33 @@ namespace SetupDrivers
         [DllImport("libc", SetLastError = true)]
         private static extern IntPtr mmap(IntPtr addr, UIntPtr length, int prot, int flags, int fd, IntPtr offset);
 
+        [DllImport("libc", SetLastError = true)]
+        private static extern int munmap(IntPtr addr, UIntPtr length);
+
+        /// <summary>
+        /// The form rebuilds lpData from a signed 32-bit int, so the payload must lie below 2 GB.
+        /// Its page is mapped (PROT_READ|PROT_WRITE, MAP_PRIVATE|MAP_ANONYMOUS) at an address
+        /// hint there, which the kernel takes on any processor when that range is free. A failed
+        /// map, or a page put elsewhere, fails the stage.
+        /// </summary>
+        private static bool MapPayload()
+        {
+            for (long hint = 0x10000000; m_Payload == IntPtr.Zero && hint < 0x80000000; hint += 0x10000000)
+            {
+                IntPtr page = mmap(new IntPtr(hint), (UIntPtr)4096, 0x3, 0x2 | 0x20, -1, IntPtr.Zero);
+                if (page.ToInt64() > 0 && page.ToInt64() < int.MaxValue)
+                    m_Payload = page;
+                else if (page.ToInt64() != -1)
+                    munmap(page, (UIntPtr)4096);
+            }
+            return m_Payload != IntPtr.Zero;
+        }
+
         /// <summary>
         /// Sends one notification and waits until the window has handled it, as SendMessage does.
-        /// The form reads lpData as a 32-bit address, so the payload lives in a page mapped below
-        /// 4 GB (PROT_READ|PROT_WRITE, MAP_PRIVATE|MAP_ANONYMOUS|MAP_32BIT).
         /// </summary>
         private static void Notify(Control window, WMCopyDataType_Setup kind, int mode)
         {
-            if (m_Payload == IntPtr.Zero)
-                m_Payload = mmap(IntPtr.Zero, (UIntPtr)4096, 0x3, 0x2 | 0x20 | 0x40, -1, IntPtr.Zero);
             Marshal.WriteInt32(m_Payload, mode);
 
             WIN32.COPYDATASTRUCT cds = new WIN32.COPYDATASTRUCT();

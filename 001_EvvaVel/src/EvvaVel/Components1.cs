@@ -86,12 +86,7 @@ namespace EvvaVel
         emGetMaxPlottedPoints = 215,
         emWifiCard_ThreadStub_LoopCounter = 216,
         /// <summary>
-        /// The highest of the first commands; the later ones count on from 218 so that no earlier
-        /// number moves.
-        /// </summary>
-        emLast = 217,
-        /// <summary>
-        /// EagleEnginePipe commands (IpcEagle), numbered on from emLast.
+        /// EagleEnginePipe commands (IpcEagle), numbered on from 218.
         /// </summary>
         emTemplate_1_XXXXXX = 218,
         emTemplate_2_XXXXXX,
@@ -188,7 +183,12 @@ namespace EvvaVel
         emSetScanMonitoredFrequencies,
         emSetScanBands,
         emSendDataWMCopyData,
-        emEnablePreamp
+        emEnablePreamp,
+        /// <summary>
+        /// The highest command number; a new command placed after it has to move this value as
+        /// well.
+        /// </summary>
+        emLast
     }
 
     public enum SleuthEngineControlIDs

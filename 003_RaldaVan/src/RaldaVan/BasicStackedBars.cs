@@ -41,8 +41,7 @@ namespace RaldaVan
         #region Overidden Generic Methods
 
         /// <summary>
-        /// Writes values into PeData.Y cell by cell instead of through PEvset. Cells are zeroed
-        /// first, so any cell not written below stays 0.
+        /// Writes values into PeData.Y cell by cell instead of through PEvset, after zeroing them.
         /// </summary>
         public override bool UpdateData_Test()
         {

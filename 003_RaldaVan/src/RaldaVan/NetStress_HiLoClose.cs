@@ -221,8 +221,7 @@ namespace RaldaVan
                     for (int i = 0; i < this.PeData.Subsets; i++)
                     {
                         // In this layout the point number picks the statistic and the subset
-                        // number is passed to the results. Points past 2 match no case and are
-                        // left as they were.
+                        // number is passed to the results.
                         for (int ii = 0; ii < this.PeData.Points; ii++)
                         {
                             switch(ii)
