@@ -125,6 +125,10 @@ namespace CalvaTro
 
             for (iIndex = 0; iIndex < iMaxIndex; iIndex++)
             {
+                if (((float[])this.m_aoShadow[iIndex]).Length != ((float[])this.m_aoSamples[iIndex]).Length)
+                {
+                    this.m_aoShadow[iIndex] = new float[((float[])this.m_aoSamples[iIndex]).Length];
+                }
                 ((float[])this.m_aoSamples[iIndex]).CopyTo((float[])this.m_aoShadow[iIndex], 0);
             }
 
@@ -162,6 +166,10 @@ namespace CalvaTro
             //Get copy of that series
             for (iIndex = 0; iIndex < iMaxIndex; iIndex++)
             {
+                if (((float[])this.m_aoShadow[iIndex]).Length != ((float[])this.m_aoSamples_In_Order[iIndex]).Length)
+                {
+                    this.m_aoShadow[iIndex] = new float[((float[])this.m_aoSamples_In_Order[iIndex]).Length];
+                }
                 ((float[])this.m_aoSamples_In_Order[iIndex]).CopyTo((float[])this.m_aoShadow[iIndex], 0);
             }
 
