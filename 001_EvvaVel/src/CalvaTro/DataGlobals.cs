@@ -1092,6 +1092,11 @@ namespace CalvaTro
                m_aiRoiRawSignalStrengths = new int[MAX_RADIO_BUCKETS];
             }
 
+            if (m_aiRoiBestRawSignalStrengths == null)
+            {
+               m_aiRoiBestRawSignalStrengths = new int[MAX_RADIO_BUCKETS];
+            }
+
             if (m_aiRoiPeakHoldSignalStrengths == null)
             {
                m_aiRoiPeakHoldSignalStrengths = new int[MAX_RADIO_BUCKETS];
