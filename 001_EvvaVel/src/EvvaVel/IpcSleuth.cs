@@ -57,10 +57,10 @@ namespace EvvaVel
             // memory. The bytes are then copied back into a managed array.
             IntPtr ptr = Marshal.AllocHGlobal(len);
 
-            // The third argument, true, tells StructureToPtr to destroy any old contents at the
-            // pointer before writing. The block is freshly allocated here, so those contents are
+            // The third argument, false, tells StructureToPtr not to destroy any old contents at
+            // the pointer before writing. The block is freshly allocated here, so those contents are
             // uninitialised.
-            Marshal.StructureToPtr(obj, ptr, true);
+            Marshal.StructureToPtr(obj, ptr, false);
 
             Marshal.Copy(ptr, arr, 0, len);
 
@@ -161,7 +161,7 @@ namespace EvvaVel
 
             PipeData_t2 myStructure = new PipeData_t2();
 
-            myStructure.iSizeOf = Marshal.SizeOf(typeof(PipeData_t1));
+            myStructure.iSizeOf = Marshal.SizeOf(typeof(PipeData_t2));
 
             myStructure.eEngineCmd = EngineCmds.emStartDaqThread;
             myStructure.uiNParams = 0;
