@@ -16,7 +16,7 @@ namespace EvvaVel
         internal const int BufferSize = 1024;
         /// <summary>
         /// Counts live instances; it is raised in the constructor and lowered only in OnFinished,
-        /// which runs only when DoWorkCore gets past its busy check.
+        /// which runs at the end of every DoWorkCore call.
         /// </summary>
         private static int s_iInstanceCounter = 0;
         /// <summary>
@@ -119,14 +119,15 @@ namespace EvvaVel
         private void DoWorkCore()
         {
             // This check and set are two separate steps on a volatile flag, not an atomic
-            // exchange; if the flag is already false the command is dropped silently and Finished
-            // is not raised.
+            // exchange; if the flag is already false the command is dropped and Finished is
+            // raised without a new reply.
             if (s_bHasFinishedPreviousCommand)
             {
                 s_bHasFinishedPreviousCommand = false;
             }
             else
             {
+                OnFinished();
                 return;
             }
 
@@ -208,12 +209,13 @@ namespace EvvaVel
             // Copies the delegate to a local first, so a handler removed on another thread between
             // the null check and the call cannot cause a null reference.
             EventHandler finished = this.m_Finished;
-            if (finished != null)
-                finished(this, null);
 
             // Decrements the process-wide counter that the constructor checks, so the next
             // instance no longer triggers the break.
             --s_iInstanceCounter;
+
+            if (finished != null)
+                finished(this, null);
         }
 
         /// <summary>
