@@ -148,7 +148,7 @@ namespace SetupDrivers
                     // Catches any failure while reading or acting on a notification.
                     Debug.Write(ex.Message.ToString());
                     MessageBox.Show(ex.Message.ToString(), "Setup Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    m_MainForm.Close();
+                    Environment.Exit(1);
                 }
             }
             catch (System.Exception ex)
@@ -156,7 +156,7 @@ namespace SetupDrivers
                 // Reached only if the inner handler itself throws.
                 Debug.WriteLine(ex.Message.ToString());
                 MessageBox.Show(ex.Message.ToString(), "Setup Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                m_MainForm.Close();
+                Environment.Exit(1);
             }
         }
         #endregion
