@@ -214,7 +214,7 @@ namespace CalvaTro
         /// </summary>
         public static void CrossThreadMethod_LogTextEvent(System.Drawing.Color TextColor, string EventText)
         {
-            if (frmLogText.Instance == null) { return; }
+            if (_instance == null) { return; }
 
             // Copied to a local so that the null check, the thread check and the writes all use
             // one reference.
@@ -269,7 +269,7 @@ namespace CalvaTro
         {
             // Same thread handoff as the write method. The empty argument array matches the
             // parameterless delegate.
-            if (frmLogText.Instance == null) { return; }
+            if (_instance == null) { return; }
 
             KryptonRichTextBox docShowLogText = m_LogTextBox;
             if (docShowLogText != null)
