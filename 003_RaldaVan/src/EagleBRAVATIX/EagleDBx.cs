@@ -857,6 +857,9 @@ namespace EagleBRAVATIX
         #region BackgroundWorker >>>
         private void InitializeBackgroundWorker_WaitForTransmissionsToBeginWorking(BackgroundWorker bkgWorker)
         {
+            bkgWorker.DoWork -= new DoWorkEventHandler(OnDoWork);
+            bkgWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(OnCompleted);
+            bkgWorker.ProgressChanged -= new ProgressChangedEventHandler(OnProgressChanged);
             bkgWorker.DoWork += new DoWorkEventHandler(OnDoWork);
             bkgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnCompleted);
             bkgWorker.ProgressChanged += new ProgressChangedEventHandler(OnProgressChanged);
@@ -1432,7 +1435,10 @@ namespace EagleBRAVATIX
                             InitializeBackgroundWorker_WaitForTransmissionsToBeginWorking(worker_WaitForTransmissions);
 
                             // start the asynchronous operation
-                            worker_WaitForTransmissions.RunWorkerAsync("Some object");
+                            if (!worker_WaitForTransmissions.IsBusy)
+                            {
+                                worker_WaitForTransmissions.RunWorkerAsync("Some object");
+                            }
 
                         }   // end default case
                         break;
@@ -1442,6 +1448,7 @@ namespace EagleBRAVATIX
             }
             catch (Exception)
             {
+                return false;
             }
             finally
             {
@@ -1582,6 +1589,8 @@ namespace EagleBRAVATIX
                                 case WhichAppIsRunning.WifiEagle:
                                 case WhichAppIsRunning.WifiCopper:
                                 case WhichAppIsRunning.AirHornDbx:
+                                case WhichAppIsRunning.VeraLink:
+                                case WhichAppIsRunning.AirHORNCtrlDriver:
                                     {
                                         DebugLogger.WriteToLogEx(ThisAssembly.ModuleName, "SoftResetEagleEngine: Begin RunInitMode");
 
@@ -1713,13 +1722,13 @@ namespace EagleBRAVATIX
             }
             catch (Exception)
             {
+                return false;
             }
             finally
             {
                 DebugLogger.WriteToLogEx(ThisAssembly.ModuleName, "End: SoftResetEagleEngine");
             }
 
-            // Exceptions are swallowed, and the method still returns true after them.
             return true;
         }
 
