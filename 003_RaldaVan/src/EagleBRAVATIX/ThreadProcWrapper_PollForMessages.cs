@@ -191,16 +191,18 @@ namespace EagleBRAVATIX {
 					// This flag is not cleared here: the wait form stays up while the engine
 					// reports 1 and is hidden on the first pass that reads anything else.
 					if ((1 == EvvaVel.IfxEagleEngine.Get_WM_CHANGE_NETWORK_TYPE())) {
-						if (!frmWaitChangeNetworkType.Instance.Visible) {
-							frmWaitChangeNetworkType.Instance.ShowForm();
-						}
-						frmWaitChangeNetworkType.Instance.BringToFront();
+						EagleDBx.ParentControl.Invoke((MethodInvoker)delegate {
+							if (!frmWaitChangeNetworkType.Instance.Visible) {
+								frmWaitChangeNetworkType.Instance.ShowForm();
+							}
+							frmWaitChangeNetworkType.Instance.BringToFront();
+						});
 						// Invoke runs the handler on the form's own thread, since this loop runs
 						// on a worker thread.
 						frmWaitChangeNetworkType.Instance.Invoke(WaitChangeNetworkType, 1);
 					} else {
 						if (frmWaitChangeNetworkType.Instance.Visible) {
-							frmWaitChangeNetworkType.Instance.HideForm();
+							EagleDBx.ParentControl.Invoke((MethodInvoker)frmWaitChangeNetworkType.Instance.HideForm);
 							frmWaitChangeNetworkType.Instance.Invoke(WaitChangeNetworkType, 0);
 						}
 					}
