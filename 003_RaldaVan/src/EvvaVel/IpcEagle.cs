@@ -36,7 +36,7 @@ namespace EvvaVel
 
             // The struct has to be laid out in the unmanaged buffer before Marshal.Copy can read
             // its bytes.
-            Marshal.StructureToPtr(obj, ptr, true);
+            Marshal.StructureToPtr(obj, ptr, false);
 
             // The bytes are copied out before the buffer is freed, because arr is the only copy
             // that outlives this method.
