@@ -39,12 +39,18 @@ namespace EvvaVel
             byte[] arr = new byte[len];
 
             IntPtr ptr = Marshal.AllocHGlobal(len);
+            try
+            {
+                Marshal.StructureToPtr(obj, ptr, false);
 
-            Marshal.StructureToPtr(obj, ptr, true);
+                Marshal.Copy(ptr, arr, 0, len);
 
-            Marshal.Copy(ptr, arr, 0, len);
-
-            Marshal.FreeHGlobal(ptr);
+                Marshal.DestroyStructure(ptr, obj.GetType());
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(ptr);
+            }
 
             return arr;
         }
