@@ -28,7 +28,7 @@ namespace EvvaVel
         private string FullPipeName; // the combination of the servername and the pipename
         /// <summary>
         /// Number of live instances across the whole class. It is incremented in the constructor
-        /// and decremented only in OnFinished.
+        /// and decremented only through ReleaseInstance, for instances that were counted.
         /// </summary>
         static volatile int s_iInstanceCounter = 0; // static so that it is shared by all instances of this class
         /// <summary>
@@ -36,6 +36,8 @@ namespace EvvaVel
         /// queueing it if another exchange has not finished.
         /// </summary>
         static volatile bool s_bHasFinishedPreviousCommand = true; // static so that it is shared by all instances of this class
+        private static readonly object s_objLock = new object(); // guards the counter and the flag above
+        private bool m_bCounted; // true while this instance is included in s_iInstanceCounter
         private byte[] m_PipeData; // data used to describe the command
         private int m_LengthPipeData; // amount of pipe data used to describe the command
         protected object m_objResponse; //RC sent back from the server
@@ -67,25 +69,28 @@ namespace EvvaVel
                 }
                 iAttempts++;
             }
-            // If another instance is still counted after the wait, the constructor returns early.
-            // The server and pipe names and the response object then stay unset, and any later use
-            // of this instance depends on those null fields.
-            if (s_iInstanceCounter > 0)
-            {
-                return;
-            }
-            else
-            {
-                // The check above and this increment are separate steps, so two threads can both
-                // pass the check before either one increments.
-                s_iInstanceCounter++;
-            }
             this.ServerName = ".";
             this.PipeName = strPipeName;
             // Built only for log messages. The connection itself uses ServerName and PipeName. For
             // example, with the name "P" this gives \\.\pipe\P.
             this.FullPipeName = @"\\" + this.ServerName + @"\pipe\" + this.PipeName;
             m_objResponse = new ResponseData_t1(); // will be filled in 
+            // If another instance is still counted after the wait, the constructor returns early
+            // without counting this instance. The names and the response object are already set.
+            lock (s_objLock)
+            {
+                if (s_iInstanceCounter > 0)
+                {
+                    return;
+                }
+                else
+                {
+                    // The check above and this increment run under one lock, so only one
+                    // thread can pass the check before the increment.
+                    s_iInstanceCounter++;
+                    m_bCounted = true;
+                }
+            }
         }
 
         #region threading utility
@@ -144,6 +149,7 @@ namespace EvvaVel
                 // Every marshalling or send exception is caught here and discarded. The caller
                 // then reads whatever reply was set before.
                 String strErr = exc.Message;
+                ReleaseInstance();
             }
         }
 
@@ -164,14 +170,18 @@ namespace EvvaVel
         private void DoWorkCore()
         {
             // If another exchange is still in progress, this command is dropped. In that case no
-            // reply is read and Finished is never raised for it.
-            if (false == s_bHasFinishedPreviousCommand)
+            // reply is read and Finished is raised without a new reply.
+            lock (s_objLock)
             {
-                return;
-            }
-            else
-            {
-                s_bHasFinishedPreviousCommand = false;
+                if (false == s_bHasFinishedPreviousCommand)
+                {
+                    OnFinished();
+                    return;
+                }
+                else
+                {
+                    s_bHasFinishedPreviousCommand = false;
+                }
             }
 
             NamedPipeClientStream pipeClient = null;
@@ -243,9 +253,20 @@ namespace EvvaVel
             {
                 Finished(this, null);
             }
-            // Decremented even when the constructor returned early without incrementing, so the
-            // counter can drop below zero.
-            s_iInstanceCounter--;
+            // Decremented only when the constructor counted this instance.
+            ReleaseInstance();
+        }
+
+        private void ReleaseInstance()
+        {
+            lock (s_objLock)
+            {
+                if (m_bCounted)
+                {
+                    m_bCounted = false;
+                    s_iInstanceCounter--;
+                }
+            }
         }
 
         #region un/marshalling routines
