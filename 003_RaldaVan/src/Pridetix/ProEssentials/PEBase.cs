@@ -161,7 +161,7 @@ namespace Pridetix.ProEssentials
             get { return base.Cursor; }
             set
             {
-                Api.PEnset(m_hPE, 2917, value.Handle.ToInt32());
+                Api.PEnset(m_hPE, 2917, (value != null ? value : DefaultCursor).Handle.ToInt32());
                 base.Cursor = value;  // Keeps base class in synch with what we just did.
             }
         }
@@ -370,7 +370,7 @@ namespace Pridetix.ProEssentials
         /// Releases the GDI bitmaps handed to the engine and then destroys the engine object. The
         /// bitmaps are cleared first because each clearing call still needs a live m_hPE.
         /// </summary>
-        protected void Dispose(bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (!disposed)
             {
