@@ -721,8 +721,8 @@ namespace Pridetix.ProEssentials
 
 
         /// <summary>
-        /// The constructor sets Show to true even though the DefaultValue attribute on Show says
-        /// false. A designer can therefore still serialize Show as true.
+        /// The constructor sets Show to true, matching the DefaultValue attribute on Show. A
+        /// designer therefore serializes Show only when it is false.
         /// </summary>
         public TableAnnotation()
         {
@@ -880,7 +880,7 @@ namespace Pridetix.ProEssentials
         }
 
         [Category("Placement")]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [NotifyParentProperty(true)]
         [Description("Set to true to make table annotation visible.")]
         public bool Show
