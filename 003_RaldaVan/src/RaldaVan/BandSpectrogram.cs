@@ -128,19 +128,21 @@ namespace RaldaVan {
                 // and the loop stops at the first null.
                 object[] objData = CircQData.GetSamplesInOrder();
 
-                ((float[])(objData[0])).CopyTo(xoBuffer, 0);
-                for (int i = 0; i < MyPe3do.MAX_SWEEPS; i++) {
+                if (objData[0] != null) {
+                    ((float[])(objData[0])).CopyTo(xoBuffer, 0);
+                }
+                for (int i = 0; i < Math.Min(MyPe3do.MAX_SWEEPS, PeData.Points); i++) {
                     if (objData[i] == null) {
                         break;
                     }
                     ((float[])(objData[i])).CopyTo(xoBuffer, 0);
-                    for (int j = 0; j < CalvaTro.DataGlobals.MAX_SCANNED_BANDS; j++) {
-                        // Sweep i goes to column MAX_SWEEPS-1-i, so with 60 sweeps the first
+                    for (int j = 0; j < Math.Min(CalvaTro.DataGlobals.MAX_SCANNED_BANDS, PeData.Subsets); j++) {
+                        // Sweep i goes to column Points-1-i, so with 60 points the first
                         // sample goes to column 59 and the last one to column 0.
-                        int rsi = (MyPe3do.MAX_SWEEPS - 1) - i;    // reverse for normalized 3D
-                        // Subset-major layout: band j, column c sits at j*MAX_SWEEPS+c, for
-                        // example band 2, column 5 gives 125.
-                        int index = j * MyPe3do.MAX_SWEEPS + rsi;
+                        int rsi = (PeData.Points - 1) - i;    // reverse for normalized 3D
+                        // Subset-major layout: band j, column c sits at j*Points+c, for
+                        // example with 60 points band 2, column 5 gives 125.
+                        int index = j * PeData.Points + rsi;
                         MyXData[index] = i + 1;
                         MyZData[index] = j + 1;
                         MyYData[index] = (float)(xoBuffer[j]);
