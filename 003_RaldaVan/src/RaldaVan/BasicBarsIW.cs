@@ -55,7 +55,9 @@ namespace RaldaVan
 		public ArrayList SubsetColors {
 			get { return m_oListSubsetColors; }
 			set {
-				    m_oListSubsetColors.Clear();
+				    if (!object.ReferenceEquals(m_oListSubsetColors, value)) {
+				        m_oListSubsetColors.Clear();
+				    }
 				    m_oListSubsetColors = value;
 			}
 		}
@@ -180,8 +182,9 @@ namespace RaldaVan
 					m_pego.PeColor.SubsetColors[i] = (System.Drawing.Color)m_oListSubsetColors[i];
 				}
 			}
-			// This loop reads one colour per subset without a count check, so the SubsetColors
-			// list needs at least Subsets entries.
+			// This loop reads one colour per subset, so it only runs when the SubsetColors
+			// list has at least Subsets entries.
+			if (m_oListSubsetColors.Count >= m_pego.PeData.Subsets)
 			for (i = 0; i < m_pego.PeData.Subsets; ++i) {
 				for (j = 0; j < m_pego.PeData.Points; ++j) {
 					m_pego.PeColor.PointColors[i, j] = (System.Drawing.Color)m_oListSubsetColors[i];

@@ -124,9 +124,12 @@ namespace RaldaVan
          }
          set
          {
-            // The old list is cleared before being replaced, so anyone still holding a reference
-            // to the previous list sees it emptied.
-            m_oListSubsetColors.Clear();
+            // The old list is cleared before being replaced, unless the same list comes back, so
+            // anyone still holding a reference to the previous list sees it emptied.
+            if (!object.ReferenceEquals(m_oListSubsetColors, value))
+            {
+               m_oListSubsetColors.Clear();
+            }
             m_oListSubsetColors = value;
          }
       }

@@ -111,7 +111,9 @@ namespace RaldaVan
         public ArrayList SubsetColors {
 			get { return m_oListSubsetColors; }
 			set {
-			        m_oListSubsetColors.Clear();
+			        if (!object.ReferenceEquals(m_oListSubsetColors, value)) {
+			            m_oListSubsetColors.Clear();
+			        }
 			        m_oListSubsetColors = value;
 			}
         }
