@@ -15,6 +15,9 @@ namespace RaldaVan
 
         private static GlacialList m_oGrid;
 
+        // Grid row of each favourite, or -1 when the favourite has no row.
+        private static int[] m_aiFavoriteRows = new int[20];
+
         //
         // public methods
         //
@@ -35,15 +38,16 @@ namespace RaldaVan
         }
 
         /// <summary>
-        /// Returns false for an index at or past the row count instead of throwing.
+        /// Returns false for a favourite that has no row in the grid instead of throwing.
         /// </summary>
         public static bool IsCurrentlySelected(int iFavoriteID)
         {
             bool bSelected = false;
             int iNItems = m_oGrid.Items.Count;
-            if (iFavoriteID < iNItems)
+            int iRow = RowOfFavorite(iFavoriteID);
+            if (iRow >= 0 && iRow < iNItems)
             {
-                GLItem item = m_oGrid.Items[iFavoriteID];
+                GLItem item = m_oGrid.Items[iRow];
                 if (item.Selected)
                 {
                    bSelected = true;
@@ -59,9 +63,10 @@ namespace RaldaVan
         {
             bool bSelected = false;
             int iNItems = m_oGrid.Items.Count;
-            if (iFavoriteID < iNItems)
+            int iRow = RowOfFavorite(iFavoriteID);
+            if (iRow >= 0 && iRow < iNItems)
             {
-                GLItem item = m_oGrid.Items[iFavoriteID];
+                GLItem item = m_oGrid.Items[iRow];
                 if (item.SubItems[0].Checked)
                 {
                     bSelected = true;
@@ -73,6 +78,15 @@ namespace RaldaVan
         //
         // private 
         //
+
+        private static int RowOfFavorite(int iFavoriteID)
+        {
+            if (iFavoriteID >= m_aiFavoriteRows.Length)
+            {
+                return -1;
+            }
+            return m_aiFavoriteRows[iFavoriteID];
+        }
         
         
         private static void FillSignalStrengths(int[] aiRawSignalStrengths)
@@ -84,7 +98,7 @@ namespace RaldaVan
                 for (int i = 0; i < iNItems; i++)
                 {
                     GLItem item = m_oGrid.Items[i];
-                    item.SubItems[2].Text = (aiRawSignalStrengths[i]).ToString();
+                    item.SubItems[2].Text = (aiRawSignalStrengths[Array.IndexOf(m_aiFavoriteRows, i)]).ToString();
                 }
             }
             catch (Exception ex)
@@ -101,6 +115,10 @@ namespace RaldaVan
             try
             {
                 m_oGrid.Items.Clear();
+                for (int k = 0; k < m_aiFavoriteRows.Length; k++)
+                {
+                    m_aiFavoriteRows[k] = -1;
+                }
                 CalvaTro.Charts.Favorite[] aFavorites = CalvaTro.DataGlobals.Favorites;
                 // Reads exactly 20 favourites. Only those inside the MIN/MAX frequency range get a
                 // row, so row numbers follow the accepted favourites, not the favourite indices.
@@ -139,6 +157,7 @@ namespace RaldaVan
                             }
                             item.SubItems.Add(sitem);
                         }
+                        m_aiFavoriteRows[i] = m_oGrid.Items.Count;
                         m_oGrid.Items.Add(item);
                     }
                 }
