@@ -16,6 +16,8 @@ namespace RaldaVan
       /// </summary>
       private const int NumDeltaBuckets = 4898;
       private int[] m_aiDeltaSnapshot = new int[NumDeltaBuckets];
+      private float[] m_afSessionXVals = null;
+      private float[] m_afSessionYVals = null;
      
       public IWDeltaTrace(Pridetix.ProEssentials.Pesgo pesgo, string strTitle, string strSubTitle)
          : base(pesgo, strTitle, strSubTitle, PeCommon.DefaultFontSize.Medium)
@@ -97,9 +99,16 @@ namespace RaldaVan
                }
                Pridetix.ProEssentials.Api.PEvset(m_pesgo.PeSpecial.HObject, 2135, fXVals, m_pesgo.PeData.Subsets * m_pesgo.PeData.Points);
                Pridetix.ProEssentials.Api.PEvset(m_pesgo.PeSpecial.HObject, 2140, fYVals, m_pesgo.PeData.Subsets * m_pesgo.PeData.Points);
+               m_afSessionXVals = (float[])fXVals.Clone();
+               m_afSessionYVals = (float[])fYVals.Clone();
                NewDaqSession = false;
             }
 
+            if (m_afSessionXVals != null && m_afSessionXVals.Length == fXVals.Length)
+            {
+               Array.Copy(m_afSessionXVals, fXVals, fXVals.Length);
+               Array.Copy(m_afSessionYVals, fYVals, fYVals.Length);
+            }
             // Only subset 0 is rewritten each sweep; other subsets keep the values from the
             // session start.
             for (int p = 0; p < m_pesgo.PeData.Points; p++)
