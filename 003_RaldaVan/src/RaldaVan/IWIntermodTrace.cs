@@ -445,7 +445,7 @@ namespace RaldaVan
 				public void UpdateChart_LockoutRegions(Boolean bShow)
 				{
 					Annotations NAnnotation = new Annotations(m_pesgo);
-					NAnnotation.DrawLockoutRegions(true);
+					NAnnotation.DrawLockoutRegions(bShow);
 				}
 
 				/// <summary>

@@ -392,11 +392,11 @@ namespace RaldaVan
                                         // will query back to the ProEssentials graphic component control to
                                         // obtain the X-Coordinate ... Since we didn't change the X-Axis when
                                         // rescaling the Y-Axis ... the X-Axis should *still* have the proper values.
-                                        if (this.MyXData_Saved != null)
+                                        if (this.MyXData_Saved != null && this.MyXData_Saved.Length == m_pesgo.PeData.Subsets * m_pesgo.PeData.Points)
                                         {
                                             // Takes X from the last UpdateTraces call; if the
-                                            // point count has changed since then, this index can
-                                            // run past the saved array.
+                                            // point count has changed since then, the saved
+                                            // values are not used.
                                             fXData[ijk * m_pesgo.PeData.Points + l] = (float) this.MyXData_Saved[ijk * m_pesgo.PeData.Points + l];
                                         }
                                         else
@@ -428,7 +428,7 @@ namespace RaldaVan
                                         // will query back to the ProEssentials graphic component control to
                                         // obtain the X-Coordinate ... Since we didn't change the X-Axis when
                                         // rescaling the Y-Axis ... the X-Axis should *still* have the proper values.
-                                        if (this.MyXData_Saved != null)
+                                        if (this.MyXData_Saved != null && this.MyXData_Saved.Length == m_pesgo.PeData.Subsets * m_pesgo.PeData.Points)
                                         {
                                             fXData[ijk * m_pesgo.PeData.Points + l] = (float) this.MyXData_Saved[ijk * m_pesgo.PeData.Points + l];
                                         }
@@ -513,6 +513,9 @@ namespace RaldaVan
                 if (NewDaqSession == true)
                 {
                     CreateChart_I(this.TypeOfSpectrum, true, iNBuckets);
+                    fXData          = new float[m_pesgo.PeData.Subsets * m_pesgo.PeData.Points];
+                    fYData          = new float[m_pesgo.PeData.Subsets * m_pesgo.PeData.Points];
+                    MyXData_Saved   = new float[m_pesgo.PeData.Subsets * m_pesgo.PeData.Points];
 
                     for (int ijk=0; ijk<m_pesgo.PeData.Subsets; ijk++)
                     {
@@ -689,7 +692,7 @@ namespace RaldaVan
         public void UpdateChart_LockoutRegions(bool bShow)
         {
             Annotations MyAnnotations = new Annotations(m_pesgo);
-            MyAnnotations.DrawLockoutRegions(true);
+            MyAnnotations.DrawLockoutRegions(bShow);
             if (m_pesgo != null)
             {
                 m_pesgo.Refresh();	// ------------------------->
