@@ -53,7 +53,7 @@ namespace Sleuth
 			if (strFilename != "")
 			{
 				try { m_PdfDocument.Save(strFilename); }
-				catch (System.Exception) { }
+				catch (System.Exception) { throw; }
 			}
 		}
 

@@ -327,7 +327,15 @@ namespace Sleuth
             dlg.FileName = "SleuthReport.pdf";
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;
-            new CreateReport(dlg.FileName, ctrlBestChannels);
+            try
+            {
+                new CreateReport(dlg.FileName, ctrlBestChannels);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, "Create Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             if (frmLogText.IsLogTextWindowVisible())
                 frmLogText.CrossThreadMethod_LogTextEvent(Color.Blue, "Report written to " + dlg.FileName);
         }
