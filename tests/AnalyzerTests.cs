@@ -170,6 +170,9 @@ namespace Tests
                 Assert.Equal(0, aiUnits[13]);
                 Assert.Equal(13, PdfReader.Open(strPdf, PdfDocumentOpenMode.Import).PageCount);
                 Assert.True(File.Exists(frmMain.PngFilenameChannelPieChart));
+
+                // a report that cannot be saved is not passed off as written
+                Assert.ThrowsAny<Exception>(() => new CreateReport(Path.Combine(strPdf, "AnalyzerTests.pdf"), grid));
             }
         }
 

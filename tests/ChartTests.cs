@@ -104,6 +104,14 @@ namespace Tests
             Assert.True(chart.UpdateData_Real());
             Assert.Equal(-75, chart.PeData.Y[2, MyPe3do.MAX_SWEEPS - 1]);
             Assert.Equal(0, chart.PeData.Y[2, MyPe3do.MAX_SWEEPS - 2]);
+
+            // rebuilt with fewer sweeps than the queue holds
+            InitialProperties props = new InitialProperties();
+            props.PropNDataPoints = 30;
+            props.SubsetLabels = new ArrayList();
+            chart.Recreate(props);
+            Assert.True(chart.UpdateData_Real());
+            Assert.Equal(-75, chart.PeData.Y[2, 29]);
         }
 
         [Fact]
@@ -117,6 +125,11 @@ namespace Tests
             trace.UpdateTraces(3, adHz, new int[] { -90, -60, -100 });
             trace.UpdateTraces(3, adHz, new int[] { -95, -80, -100 });
             Assert.Equal(new float[] { -80, -60 }, new float[] { trace.m_pesgo.PeData.Y[0, 1], trace.m_pesgo.PeData.Y[1, 1] });
+
+            // a new session that scans more buckets than the chart has points
+            trace.NewDaqSession = true;
+            Assert.True(trace.UpdateTraces(4, new double[] { 100e6, 101e6, 102e6, 103e6 }, new int[] { -90, -60, -100, -70 }));
+            Assert.Equal(-70, trace.m_pesgo.PeData.Y[0, 3]);
             trace.RemoveAllHotspotMarkers();
             trace.AddHotspotMarker(101e6, 70);
             Assert.Equal("[101 MHz, -60 dBm]", trace.m_pesgo.PeAnnotation.Graph.Text[500]);
@@ -145,6 +158,13 @@ namespace Tests
             Assert.True(bars.UpdateChart(new int[] { 50, 80, 120 }, 3));
             Assert.Equal(new float[] { 80, 50, 10 }, new float[] { bars.m_pego.PeData.Y[0, 0], bars.m_pego.PeData.Y[0, 1], bars.m_pego.PeData.Y[0, 2] });
             Assert.Equal(Color.FromArgb(255, 128, 128).ToArgb(), bars.m_pego.PeColor.PointColors[0, 0].ToArgb());
+
+            // no colours given: the chart is still built
+            BarBands plain = new BarBands(new Pego(), "Bands", "");
+            plain.NSubsets = 1;
+            plain.NDataPoints = 3;
+            plain.CreateChart();
+            Assert.True(plain.UpdateChart(new int[] { 50, 80, 120 }, 3));
         }
 
         [Fact]
@@ -218,6 +238,10 @@ namespace Tests
             object[] ao = q.GetSamplesInOrder();
             Assert.Equal(new float[] { 4, 3, 2 }, new[] { ((float[])ao[0])[0], ((float[])ao[1])[0], ((float[])ao[2])[0] });
             Assert.Equal(3, q.GetCount());
+
+            // a sweep of another length, e.g. after the band changes
+            q.Add(new float[] { 5, 5 });
+            Assert.Equal(new float[] { 5, 5 }, (float[])q.GetSamplesInOrder()[0]);
         }
     }
 }
