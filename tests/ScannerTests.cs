@@ -104,7 +104,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job1_Open_RunsInDemoModeWithThePollThread()
+        public void Step1_Open_RunsInDemoModeWithThePollThread()
         {
             Assert.True(ScannerControl.UserWishesToUseDemoMode);
             Assert.Equal(WhichAppIsRunning.WifiEagle, DataGlobals.ThisApp);
@@ -114,7 +114,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_StartAndStop_DataArriveOnlyWhileRunning()
+        public void Step2_StartAndStop_DataArriveOnlyWhileRunning()
         {
             Click("btnStart");
             string strScans = ReadText("lblScans");
@@ -131,7 +131,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job3_RecordStopSave_WritesTheScansToTheChosenXmlFile()
+        public void Step3_RecordStopSave_WritesTheScansToTheChosenXmlFile()
         {
             Click("btnStart");
             Click("btnStartRecording");
@@ -148,7 +148,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_SoftResetThenClose_ReinitialisesAndEndsThePollThread()
+        public void Step4_SoftResetThenClose_ReinitialisesAndEndsThePollThread()
         {
             s.Form.BeginInvoke(new MethodInvoker(() => Click("btnSoftReset")));
             Assert.True(WaitFor(() => !Globals.IsAirhornInitCompleted, 5000), "the soft reset did not restart initialisation");
