@@ -16,7 +16,7 @@ namespace RaldaVan
         private static GlacialList m_oGrid;
 
         // Grid row of each favourite, or -1 when the favourite has no row.
-        private static int[] m_aiFavoriteRows = new int[20];
+        private static int[] m_aiFavoriteRows = new int[CalvaTro.DataGlobals.MAX_FAVORITE_FREQUENCES];
 
         //
         // public methods
@@ -122,7 +122,7 @@ namespace RaldaVan
                 CalvaTro.Charts.Favorite[] aFavorites = CalvaTro.DataGlobals.Favorites;
                 // Reads exactly 20 favourites. Only those inside the MIN/MAX frequency range get a
                 // row, so row numbers follow the accepted favourites, not the favourite indices.
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < CalvaTro.DataGlobals.MAX_FAVORITE_FREQUENCES; i++)
                 {
                     long lFrequency = (long)aFavorites[i].Frequency;
                     if ((lFrequency >= CalvaTro.DataGlobals.PerceivedMinFreq) && (lFrequency < CalvaTro.DataGlobals.PerceivedMaxFreq))
