@@ -114,7 +114,6 @@ namespace EvvaVel
         /// </summary>
         public void DoWork_Synch(Object data, int iLength)
         {
-            int iSizeOf = 0;
             byte[] rawStructureDataAsBytes;
             IntPtr buffer = IntPtr.Zero;
             try
@@ -136,10 +135,10 @@ namespace EvvaVel
 
                         // Copies the marshalled bytes into a second array, so the data sent does
                         // not depend on the pinned buffer after the fixed block ends.
-                        byte[] raw_recv_data = new byte[iLength];
-                        Marshal.Copy(buffer, raw_recv_data, 0, iLength);
+                        byte[] raw_send_data = new byte[iLength];
+                        Marshal.Copy(buffer, raw_send_data, 0, iLength);
 
-                        DoWork_Synch_I(raw_recv_data, iLength);
+                        DoWork_Synch_I(raw_send_data, iLength);
 
                     }
                 }
