@@ -128,9 +128,6 @@ namespace RaldaVan {
                 // and the loop stops at the first null.
                 object[] objData = CircQData.GetSamplesInOrder();
 
-                if (objData[0] != null) {
-                    ((float[])(objData[0])).CopyTo(xoBuffer, 0);
-                }
                 for (int i = 0; i < Math.Min(MyPe3do.MAX_SWEEPS, PeData.Points); i++) {
                     if (objData[i] == null) {
                         break;
