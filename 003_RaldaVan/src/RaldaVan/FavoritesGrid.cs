@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using GridCtrl;
 using CalvaTro;
@@ -15,8 +16,8 @@ namespace RaldaVan
 
         private static GlacialList m_oGrid;
 
-        // Grid row of each favourite, or -1 when the favourite has no row.
-        private static int[] m_aiFavoriteRows = new int[CalvaTro.DataGlobals.MAX_FAVORITE_FREQUENCES];
+        // Favourite shown in each grid row.
+        private static List<int> m_aiRowFavorites = new List<int>();
 
         //
         // public methods
@@ -44,7 +45,7 @@ namespace RaldaVan
         {
             bool bSelected = false;
             int iNItems = m_oGrid.Items.Count;
-            int iRow = RowOfFavorite(iFavoriteID);
+            int iRow = m_aiRowFavorites.IndexOf(iFavoriteID);
             if (iRow >= 0 && iRow < iNItems)
             {
                 GLItem item = m_oGrid.Items[iRow];
@@ -63,7 +64,7 @@ namespace RaldaVan
         {
             bool bSelected = false;
             int iNItems = m_oGrid.Items.Count;
-            int iRow = RowOfFavorite(iFavoriteID);
+            int iRow = m_aiRowFavorites.IndexOf(iFavoriteID);
             if (iRow >= 0 && iRow < iNItems)
             {
                 GLItem item = m_oGrid.Items[iRow];
@@ -78,15 +79,6 @@ namespace RaldaVan
         //
         // private 
         //
-
-        private static int RowOfFavorite(int iFavoriteID)
-        {
-            if (iFavoriteID >= m_aiFavoriteRows.Length)
-            {
-                return -1;
-            }
-            return m_aiFavoriteRows[iFavoriteID];
-        }
         
         
         private static void FillSignalStrengths(int[] aiRawSignalStrengths)
@@ -98,7 +90,7 @@ namespace RaldaVan
                 for (int i = 0; i < iNItems; i++)
                 {
                     GLItem item = m_oGrid.Items[i];
-                    item.SubItems[2].Text = (aiRawSignalStrengths[Array.IndexOf(m_aiFavoriteRows, i)]).ToString();
+                    item.SubItems[2].Text = (aiRawSignalStrengths[m_aiRowFavorites[i]]).ToString();
                 }
             }
             catch (Exception ex)
@@ -115,10 +107,7 @@ namespace RaldaVan
             try
             {
                 m_oGrid.Items.Clear();
-                for (int k = 0; k < m_aiFavoriteRows.Length; k++)
-                {
-                    m_aiFavoriteRows[k] = -1;
-                }
+                m_aiRowFavorites.Clear();
                 CalvaTro.Charts.Favorite[] aFavorites = CalvaTro.DataGlobals.Favorites;
                 // Reads exactly 20 favourites. Only those inside the MIN/MAX frequency range get a
                 // row, so row numbers follow the accepted favourites, not the favourite indices.
@@ -157,7 +146,7 @@ namespace RaldaVan
                             }
                             item.SubItems.Add(sitem);
                         }
-                        m_aiFavoriteRows[i] = m_oGrid.Items.Count;
+                        m_aiRowFavorites.Add(i);
                         m_oGrid.Items.Add(item);
                     }
                 }
