@@ -231,8 +231,8 @@ namespace EvvaVel
             kPipeDataXX.uiNParams = 3;
 
             kPipeDataXX.iParam0   = iInParam1;
-            kPipeDataXX.iParam0   = iInParam2;
-            kPipeDataXX.iParam0   = iInParam3;
+            kPipeDataXX.iParam1   = iInParam2;
+            kPipeDataXX.iParam2   = iInParam3;
 
             kPipeClient.DoWork_Synch((object)kPipeDataXX, kPipeDataXX.iSizeOf);
 
@@ -2190,8 +2190,8 @@ namespace EvvaVel
             kPipeDataXX.uiNParams = 3;
 
             kPipeDataXX.iParam0 = iDuration;
-            kPipeDataXX.iParam0 = iInterval;
-            kPipeDataXX.iParam0 = iChannel;
+            kPipeDataXX.iParam1 = iInterval;
+            kPipeDataXX.iParam2 = iChannel;
 
             kPipeClient.DoWork_Synch((object)kPipeDataXX, kPipeDataXX.iSizeOf);
 
@@ -2216,8 +2216,8 @@ namespace EvvaVel
             kPipeDataXX.uiNParams = 3;
 
             kPipeDataXX.iParam0 = iDuration;
-            kPipeDataXX.iParam0 = iInterval;
-            kPipeDataXX.iParam0 = iChannel;
+            kPipeDataXX.iParam1 = iInterval;
+            kPipeDataXX.iParam2 = iChannel;
 
 
             kPipeClient.DoWork_Synch((object)kPipeDataXX, kPipeDataXX.iSizeOf);
