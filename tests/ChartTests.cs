@@ -242,6 +242,13 @@ namespace Tests
             // a sweep of another length, e.g. after the band changes
             q.Add(new float[] { 5, 5 });
             Assert.Equal(new float[] { 5, 5 }, (float[])q.GetSamplesInOrder()[0]);
+
+            // a larger capacity set afterwards holds that many sweeps
+            q.MaxSamples = 5;
+            for (int i = 1; i <= 5; i++)
+                q.Add(new float[] { i });
+            Assert.Equal(5, q.GetCount());
+            Assert.Equal(new float[] { 5 }, (float[])q.GetSamplesInOrder()[0]);
         }
     }
 }

@@ -24,10 +24,21 @@ namespace CalvaTro
         private int m_iMaxSamples = MAX_SWEEPS;
 
         /// <summary>
-        /// The arrays keep the size given to the constructor. Reset, Add and both Get methods index
-        /// by this value.
+        /// Reset, Add and both Get methods index by this value. Setting it makes new arrays of that
+        /// size, as the constructor does, and empties the queue.
         /// </summary>
-        public int MaxSamples { get { return this.m_iMaxSamples; } set { this.m_iMaxSamples = value; } }
+        public int MaxSamples
+        {
+            get { return this.m_iMaxSamples; }
+            set
+            {
+                this.m_iMaxSamples = value;
+                this.m_aoSamples = new object[value];
+                this.m_aoShadow = new object[value];
+                this.m_aoSamples_In_Order = new object[value];
+                Reset();
+            }
+        }
 
         public CircQ()
         {
